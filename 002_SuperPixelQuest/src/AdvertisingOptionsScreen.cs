@@ -1,0 +1,98 @@
+using System;
+using System.Collections.Generic;
+using Flat.Screens;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework;
+using Flat;
+using Flat.Input;
+using Flat.Graphics;
+
+namespace SuperPixelQuest
+{
+    /// <summary>
+    /// Popup that offers a video ad or cancelling. Being a popup, the screens beneath it remain
+    /// drawn, and its grey panel covers only a centred column.
+    /// </summary>
+    public class AdvertisingOptionsScreen : GameScreen
+    {
+        private SpriteFont _font;
+        private Color _darkGrey = new Color(55, 55, 55);
+        private List<MenuEntry> _entries;
+        private int _selectedEntry = 0;
+        private Texture2D _blank;
+        public event EventHandler<AreYouSureEventArgs> Accepted;
+
+        public AdvertisingOptionsScreen()
+        {
+            this.IsPopup = true;
+
+            _entries = new List<MenuEntry>();
+        }
+
+        public override void Draw(GameTime gameTime)
+        {
+            if (!IsActive)
+                return;
+
+            var offset = 0;
+            var minimum = 25;
+            var minimumBottom = 0;
+
+            // The panel width comes from a fixed string, not from the entry texts, so longer entry
+            // labels can overflow the panel.
+            var width = _font.MeasureString("Permanently disable").X;
+            float height = Engine.ScreenHeight - offset;
+
+            // Since height equals the screen height while offset is 0, center.Y works out to 0 and
+            // the panel runs from top to bottom.
+            var center = new Vector2(Engine.ScreenWidth / 2f - width / 2, Engine.ScreenHeight / 2f - height / 2);
+            var blankPosition = new Rectangle((int)center.X - minimum, (int)center.Y, (int)width + minimum * 2, (int)height + minimumBottom * 2);
+
+            Engine.SpriteBatch.Draw(_blank, blankPosition, _darkGrey);
+
+            // Only the entry at _selectedEntry is drawn highlighted. That index is never changed
+            // here, so the first entry always shows as selected.
+            foreach (var entry in _entries)
+                entry.Draw(gameTime, entry == _entries[_selectedEntry], TransitionAlpha);
+        }
+
+        public override void Update(GameTime gameTime, bool otherScreenHasFocus, bool coveredByOtherScreen)
+        {
+            base.Update(gameTime, otherScreenHasFocus, coveredByOtherScreen);
+        }
+
+        public override void HandleInput(InputManager input)
+        {
+            base.HandleInput(input);
+
+            foreach (var entry in _entries)
+                entry.HandleInput();
+        }
+
+        public override void LoadContent()
+        {
+            base.LoadContent();
+
+            _font = FontTransporter.Load(Engine.Content, "Fonts/Menu");
+            _blank = Engine.Content.Load<Texture2D>("Graphics/blank");
+
+            var screenSize = new Vector2(Engine.ScreenWidth, Engine.ScreenHeight);
+            var playSize = _font.MeasureString("Watch a video");
+            var playPosition = new Vector2(Engine.ScreenWidth / 2f - playSize.X / 2, Engine.ScreenHeight / 2f - screenSize.Y / 2 + 50);
+            // Both entries get the same playPosition by ref. Their vertical spacing therefore
+            // depends on MainMenuEntry advancing that value.
+            var nextMenuEntry = new MainMenuEntry("Watch a video", _font, () =>
+            {
+                // This adds the ad screen on top but leaves this popup in place, so it is shown
+                // again after the ad screen is removed.
+                Engine.Screens.AddScreen(new DeathAdScreen(true));
+            }, Engine.Sounds.Get("Select"), ref playPosition);
+            this._entries.Add(nextMenuEntry);
+            MainMenuEntry nextMenuEntry2 = new MainMenuEntry("Cancel", _font, () =>
+            {
+                Engine.Screens.RemoveScreen(this);
+            }, Engine.Sounds.Get("Select"), ref playPosition);
+            this._entries.Add(nextMenuEntry2);
+        }
+    }
+}

@@ -1,0 +1,61 @@
+using Flat;
+using Flat.Interfaces;
+using Flat.Screens;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace SuperPixelQuest
+{
+    /// <summary>
+    /// Menu item drawn either as text or, when _text is null, as an icon stretched to Bounds.
+    /// </summary>
+    class MainMenuEntry : MenuEntry
+    {
+        private ISound _effect;
+        private SpriteFont _font;
+        private string _text;
+        public bool Active;
+        private Color _color;
+        private Texture2D _icon;
+
+        public override void Draw(GameTime gameTime, bool isSelected, byte alpha)
+        {
+            // Inactive entries are neither drawn nor given input.
+            if(Active)
+            {
+                Color color = _color;
+
+                // Apply alpha to the colour.
+                color = new Color((int)color.R, (int)color.G, (int)color.B, (int)alpha);
+
+                if (_text != null)
+                {
+                    Engine.SpriteBatch.DrawString(_font, _text,
+                                new Vector2(Bounds.Location.X, Bounds.Location.Y), color);
+                }
+                else
+                {
+                    Engine.SpriteBatch.Draw(_icon, Bounds, color);
+                }
+            }
+        }
+
+        public override void HandleInput()
+        {
+            if(Active)
+            {
+                base.HandleInput();
+            }
+        }
+
+        public override void Select()
+        {
+            base.Select();
+
+            if (!Settings.AreEffectsMuted)
+            {
+                _effect.Play();
+            }
+        }
+    }
+}
