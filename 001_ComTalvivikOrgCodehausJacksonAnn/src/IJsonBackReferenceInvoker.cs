@@ -25,10 +25,10 @@ namespace Com.Talvivik.Org.Codehaus.Jackson.Annotate
 			// GetObjectClass returns a local reference that is only valid for the current JNI
 			// frame; promoting it to a global one keeps it usable later and on other threads.
 			IntPtr local_ref = global::Android.Runtime.JNIEnv.GetObjectClass (Handle);
-			class_ref = Android.Runtime.JNIEnv.NewGlobalRef (local_ref);
+			class_ref = global::Android.Runtime.JNIEnv.NewGlobalRef (local_ref);
 			// The local reference is released once the global copy exists, so repeated
 			// construction does not fill the local reference table.
-			Android.Runtime.JNIEnv.DeleteLocalRef (local_ref);
+			global::Android.Runtime.JNIEnv.DeleteLocalRef (local_ref);
 		}
 
 		public static global::Com.Talvivik.Org.Codehaus.Jackson.Annotate.IJsonBackReference GetObject (IntPtr handle, JniHandleOwnership transfer)
@@ -38,8 +38,8 @@ namespace Com.Talvivik.Org.Codehaus.Jackson.Annotate
 
 		static IntPtr Validate (IntPtr handle)
 		{
-			if (!Android.Runtime.JNIEnv.IsInstanceOf (handle, java_class_ref))
-				throw new InvalidCastException (string.Format ("Unable to convert instance of type '{0}' to type '{1}'.", Android.Runtime.JNIEnv.GetClassNameFromInstance (handle), "com.talvivik.org.codehaus.jackson.annotate.JsonBackReference"));
+			if (!global::Android.Runtime.JNIEnv.IsInstanceOf (handle, java_class_ref))
+				throw new InvalidCastException (string.Format ("Unable to convert instance of type '{0}' to type '{1}'.", global::Android.Runtime.JNIEnv.GetClassNameFromInstance (handle), "com.talvivik.org.codehaus.jackson.annotate.JsonBackReference"));
 			return handle;
 		}
 
@@ -103,7 +103,7 @@ namespace Com.Talvivik.Org.Codehaus.Jackson.Annotate
 					id_value = global::Android.Runtime.JNIEnv.GetMethodID (class_ref, "value", "()Ljava/lang/String;");
 				// TransferLocalRef lets GetString free the local reference returned by the call
 				// after copying the text out.
-				return global::Android.Runtime.JNIEnv.GetString (global::Android.Runtime.JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_value), Android.Runtime.JniHandleOwnership.TransferLocalRef);
+				return global::Android.Runtime.JNIEnv.GetString (global::Android.Runtime.JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_value), global::Android.Runtime.JniHandleOwnership.TransferLocalRef);
 			}
 
 			static Delegate cb_annotationType;
@@ -130,7 +130,7 @@ namespace Com.Talvivik.Org.Codehaus.Jackson.Annotate
 					id_annotationType = global::Android.Runtime.JNIEnv.GetMethodID (class_ref, "annotationType", "()Ljava/lang/Class;");
 				// The returned local reference is handed to the Class wrapper, which then owns and
 				// releases it.
-				return global::Java.Lang.Object.GetObject<global::Java.Lang.Class> (global::Android.Runtime.JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_annotationType), Android.Runtime.JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::Java.Lang.Class> (global::Android.Runtime.JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_annotationType), global::Android.Runtime.JniHandleOwnership.TransferLocalRef);
 			}
 
 			static Delegate cb_equals_Ljava_lang_Object_;
@@ -220,7 +220,7 @@ namespace Com.Talvivik.Org.Codehaus.Jackson.Annotate
 			{
 				if (id_toString == IntPtr.Zero)
 					id_toString = global::Android.Runtime.JNIEnv.GetMethodID (class_ref, "toString", "()Ljava/lang/String;");
-				return global::Android.Runtime.JNIEnv.GetString (global::Android.Runtime.JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_toString), Android.Runtime.JniHandleOwnership.TransferLocalRef);
+				return global::Android.Runtime.JNIEnv.GetString (global::Android.Runtime.JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_toString), global::Android.Runtime.JniHandleOwnership.TransferLocalRef);
 			}
 	}
 }

@@ -24,10 +24,10 @@ namespace Com.Talvivik.Org.Codehaus.Jackson.Annotate
 			// The class is fetched from the instance itself so that subclasses and proxies resolve
 			// their own methods.
 			IntPtr local_ref = global::Android.Runtime.JNIEnv.GetObjectClass (Handle);
-			class_ref = Android.Runtime.JNIEnv.NewGlobalRef (local_ref);
+			class_ref = global::Android.Runtime.JNIEnv.NewGlobalRef (local_ref);
 			// Only the global reference is kept; the local one would become invalid when the JNI
 			// frame ends.
-			Android.Runtime.JNIEnv.DeleteLocalRef (local_ref);
+			global::Android.Runtime.JNIEnv.DeleteLocalRef (local_ref);
 		}
 
 		public static global::Com.Talvivik.Org.Codehaus.Jackson.Annotate.IJsonCreator GetObject (IntPtr handle, JniHandleOwnership transfer)
@@ -37,8 +37,8 @@ namespace Com.Talvivik.Org.Codehaus.Jackson.Annotate
 
 		static IntPtr Validate (IntPtr handle)
 		{
-			if (!Android.Runtime.JNIEnv.IsInstanceOf (handle, java_class_ref))
-				throw new InvalidCastException (string.Format ("Unable to convert instance of type '{0}' to type '{1}'.", Android.Runtime.JNIEnv.GetClassNameFromInstance (handle), "com.talvivik.org.codehaus.jackson.annotate.JsonCreator"));
+			if (!global::Android.Runtime.JNIEnv.IsInstanceOf (handle, java_class_ref))
+				throw new InvalidCastException (string.Format ("Unable to convert instance of type '{0}' to type '{1}'.", global::Android.Runtime.JNIEnv.GetClassNameFromInstance (handle), "com.talvivik.org.codehaus.jackson.annotate.JsonCreator"));
 			return handle;
 		}
 
@@ -99,7 +99,7 @@ namespace Com.Talvivik.Org.Codehaus.Jackson.Annotate
 				if (id_annotationType == IntPtr.Zero)
 					id_annotationType = global::Android.Runtime.JNIEnv.GetMethodID (class_ref, "annotationType", "()Ljava/lang/Class;");
 				// The Class wrapper takes over the returned local reference.
-				return global::Java.Lang.Object.GetObject<global::Java.Lang.Class> (global::Android.Runtime.JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_annotationType), Android.Runtime.JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::Java.Lang.Class> (global::Android.Runtime.JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_annotationType), global::Android.Runtime.JniHandleOwnership.TransferLocalRef);
 			}
 
 			static Delegate cb_equals_Ljava_lang_Object_;
@@ -187,7 +187,7 @@ namespace Com.Talvivik.Org.Codehaus.Jackson.Annotate
 			{
 				if (id_toString == IntPtr.Zero)
 					id_toString = global::Android.Runtime.JNIEnv.GetMethodID (class_ref, "toString", "()Ljava/lang/String;");
-				return global::Android.Runtime.JNIEnv.GetString (global::Android.Runtime.JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_toString), Android.Runtime.JniHandleOwnership.TransferLocalRef);
+				return global::Android.Runtime.JNIEnv.GetString (global::Android.Runtime.JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_toString), global::Android.Runtime.JniHandleOwnership.TransferLocalRef);
 			}
 	}
 }

@@ -24,9 +24,9 @@ namespace Com.Talvivik.Org.Codehaus.Jackson.Annotate
 			// The local class reference is promoted to a global one because locals die with the
 			// current JNI frame.
 			IntPtr local_ref = global::Android.Runtime.JNIEnv.GetObjectClass (Handle);
-			class_ref = Android.Runtime.JNIEnv.NewGlobalRef (local_ref);
+			class_ref = global::Android.Runtime.JNIEnv.NewGlobalRef (local_ref);
 			// Released right away so repeated wrapping does not exhaust the local reference table.
-			Android.Runtime.JNIEnv.DeleteLocalRef (local_ref);
+			global::Android.Runtime.JNIEnv.DeleteLocalRef (local_ref);
 		}
 
 		public static global::Com.Talvivik.Org.Codehaus.Jackson.Annotate.IJsonGetter GetObject (IntPtr handle, JniHandleOwnership transfer)
@@ -36,8 +36,8 @@ namespace Com.Talvivik.Org.Codehaus.Jackson.Annotate
 
 		static IntPtr Validate (IntPtr handle)
 		{
-			if (!Android.Runtime.JNIEnv.IsInstanceOf (handle, java_class_ref))
-				throw new InvalidCastException (string.Format ("Unable to convert instance of type '{0}' to type '{1}'.", Android.Runtime.JNIEnv.GetClassNameFromInstance (handle), "com.talvivik.org.codehaus.jackson.annotate.JsonGetter"));
+			if (!global::Android.Runtime.JNIEnv.IsInstanceOf (handle, java_class_ref))
+				throw new InvalidCastException (string.Format ("Unable to convert instance of type '{0}' to type '{1}'.", global::Android.Runtime.JNIEnv.GetClassNameFromInstance (handle), "com.talvivik.org.codehaus.jackson.annotate.JsonGetter"));
 			return handle;
 		}
 
@@ -96,7 +96,7 @@ namespace Com.Talvivik.Org.Codehaus.Jackson.Annotate
 					id_value = global::Android.Runtime.JNIEnv.GetMethodID (class_ref, "value", "()Ljava/lang/String;");
 				// TransferLocalRef frees the returned Java string reference once its text has been
 				// copied.
-				return global::Android.Runtime.JNIEnv.GetString (global::Android.Runtime.JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_value), Android.Runtime.JniHandleOwnership.TransferLocalRef);
+				return global::Android.Runtime.JNIEnv.GetString (global::Android.Runtime.JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_value), global::Android.Runtime.JniHandleOwnership.TransferLocalRef);
 			}
 
 			static Delegate cb_annotationType;
@@ -120,7 +120,7 @@ namespace Com.Talvivik.Org.Codehaus.Jackson.Annotate
 			{
 				if (id_annotationType == IntPtr.Zero)
 					id_annotationType = global::Android.Runtime.JNIEnv.GetMethodID (class_ref, "annotationType", "()Ljava/lang/Class;");
-				return global::Java.Lang.Object.GetObject<global::Java.Lang.Class> (global::Android.Runtime.JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_annotationType), Android.Runtime.JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::Java.Lang.Class> (global::Android.Runtime.JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_annotationType), global::Android.Runtime.JniHandleOwnership.TransferLocalRef);
 			}
 
 			static Delegate cb_equals_Ljava_lang_Object_;
@@ -207,7 +207,7 @@ namespace Com.Talvivik.Org.Codehaus.Jackson.Annotate
 			{
 				if (id_toString == IntPtr.Zero)
 					id_toString = global::Android.Runtime.JNIEnv.GetMethodID (class_ref, "toString", "()Ljava/lang/String;");
-				return global::Android.Runtime.JNIEnv.GetString (global::Android.Runtime.JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_toString), Android.Runtime.JniHandleOwnership.TransferLocalRef);
+				return global::Android.Runtime.JNIEnv.GetString (global::Android.Runtime.JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_toString), global::Android.Runtime.JniHandleOwnership.TransferLocalRef);
 			}
 	}
 }
