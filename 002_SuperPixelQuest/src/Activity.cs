@@ -12,7 +12,6 @@ using Microsoft.Xna.Framework;
 using Android.Gms.Games;
 using Android.Gms.Common.Apis;
 using Android.Gms.Common;
-using Android.Gms.Common.Config;
 
 using Com.Talvivik.Android;
 

@@ -76,7 +76,7 @@ namespace SuperPixelQuest
                 // Centred across the width only; Y is set on the next line from the line index.
                 Vector2 titlePosition = (screen - titleSize) / 2;
                 titlePosition = new Vector2(titlePosition.X, 10 + _titleFont.LineSpacing * i);
-                Color titleColor = new Color(255, 255, 255, TransitionAlpha);
+                Color titleColor = new Color(255, 255, 255, (int)TransitionAlpha);
                 Engine.SpriteBatch.DrawString(_titleFont, text, titlePosition, titleColor);
             }
             // Pushes the plain lines below the title lines by the full title block height.
@@ -88,7 +88,7 @@ namespace SuperPixelQuest
                 Vector2 size = _font.MeasureString(text);
                 Vector2 position = (screen - size) / 2;
                 position = new Vector2(position.X, 10 + _font.LineSpacing * i + titleOffsetX);
-                Color colour = new Color(255, 255, 255, TransitionAlpha);
+                Color colour = new Color(255, 255, 255, (int)TransitionAlpha);
                 Engine.SpriteBatch.DrawString(_font, text, position, colour);
             }
 

@@ -123,7 +123,7 @@ namespace SuperPixelQuest
 
                 position = new Vector2(position.X, position.Y + (_font.LineSpacing * i));
 
-                var color = new Color(255, 255, 255, TransitionAlpha);
+                var color = new Color(255, 255, 255, (int)TransitionAlpha);
 
                 Engine.SpriteBatch.DrawString(_font, textEntry, position, color);
             }

@@ -6,11 +6,8 @@ using Microsoft.Xna.Framework.Graphics;
 
 using Flat;
 using Flat.Input;
-using Flat.Tiles;
-using Flat.Effects;
 using Flat.Objects;
 using Flat.Graphics;
-using Flat.Sounds;
 using Flat.Screens;
 
 namespace SuperPixelQuest

@@ -7,7 +7,6 @@ using Microsoft.Xna.Framework;
 using Flat;
 using Flat.Input;
 using Flat.Graphics;
-using Flat.Resources;
 
 namespace SuperPixelQuest
 {

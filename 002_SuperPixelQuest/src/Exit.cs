@@ -4,16 +4,12 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Flat;
-using Flat.Collision;
-using Flat.Debug;
 using Flat.Objects;
 using Flat.Physics;
 using Flat.Graphics;
-using Flat.Graphics.Particle;
 using Flat.Screens;
 using Flat.Sound;
 using Flat.Interfaces;
-using Flat.Tiles;
 using Flat.StoryEvents;
 
 namespace SuperPixelQuest

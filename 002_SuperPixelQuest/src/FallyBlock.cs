@@ -4,8 +4,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Flat;
-using Flat.Collision;
-using Flat.Debug;
 using Flat.Objects;
 using Flat.Physics;
 using Flat.Screens;

@@ -4,7 +4,6 @@ using Android.App;
 using Android.Content;
 using Flat.Input;
 using Flat.Screens;
-using Flat.Sound.Events;
 using Flat.StoryEvents;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
@@ -102,7 +101,7 @@ namespace SuperPixelQuest
 
 					// Deaths challenges hold a plain count. Every other type holds milliseconds,
 					// which are shown as seconds.
-					if (challenge.type != Settings.TrialChallenge.ChallengeType.Deaths) {
+					if (challenge.type != Settings.TrialChallengeType.deaths) {
 						displayTime = challenge.score / 1000f;
 					}
 

@@ -1,9 +1,7 @@
 using Flat;
-using Flat.Event;
 using Flat.Interfaces;
 using Flat.Screens;
 using Flat.Sound;
-using Flat.Sound.Events;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
@@ -24,6 +22,25 @@ namespace SuperPixelQuest
         private Vector2 _textSize;
         private Texture2D _blank;
         private bool _completed;
+
+        /// <summary>
+        /// A width by height tile at position; position moves right by the width for the next.
+        /// </summary>
+        public LevelSelectMenuEntry(string text, SpriteFont font, Color textColor, int width, int height, Color color,
+            System.Action selectAction, ISound effect, bool completed, ref Vector2 position)
+            : base(selectAction)
+        {
+            _text = text;
+            _font = font;
+            _textColor = textColor;
+            _color = color;
+            _effect = effect;
+            _completed = completed;
+            _textSize = font.MeasureString(text);
+            _blank = Engine.Content.Load<Texture2D>("Graphics/blank");
+            Bounds = new Rectangle((int)position.X, (int)position.Y, width, height);
+            position.X += width;
+        }
 
         public override void Draw(GameTime gameTime, bool isSelected, byte alpha)
         {

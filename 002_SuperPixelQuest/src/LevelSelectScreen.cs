@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Flat.Input;
 using Flat.Screens;
 using Flat.Sound;
-using Flat.Sound.Events;
 using Flat.StoryEvents;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;

@@ -18,6 +18,35 @@ namespace SuperPixelQuest
         private Color _color;
         private Texture2D _icon;
 
+        /// <summary>
+        /// A text entry at position, one font line high; position moves down a line for the next.
+        /// </summary>
+        public MainMenuEntry(string text, SpriteFont font, System.Action selectAction, ISound effect, ref Vector2 position)
+            : base(selectAction)
+        {
+            _text = text;
+            _font = font;
+            _effect = effect;
+            _color = Color.White;
+            Active = true;
+            Bounds = new Rectangle((int)position.X, (int)position.Y, (int)font.MeasureString(text).X, font.LineSpacing);
+            position.Y += font.LineSpacing;
+        }
+
+        /// <summary>
+        /// An icon entry the size of its texture at position; position moves down past it.
+        /// </summary>
+        public MainMenuEntry(Texture2D icon, System.Action selectAction, ISound effect, ref Vector2 position)
+            : base(selectAction)
+        {
+            _icon = icon;
+            _effect = effect;
+            _color = Color.White;
+            Active = true;
+            Bounds = new Rectangle((int)position.X, (int)position.Y, icon.Width, icon.Height);
+            position.Y += icon.Height;
+        }
+
         public override void Draw(GameTime gameTime, bool isSelected, byte alpha)
         {
             // Inactive entries are neither drawn nor given input.

@@ -1,17 +1,10 @@
 using System.Collections.Generic;
 using Flat;
-using Flat.Collision;
-using Flat.Effects;
-using Flat.Extensions;
 using Flat.Graphics;
-using Flat.Graphics.Tiles;
-using Flat.Graphics.Tiles.PixelSets;
 using Flat.Input;
-using Flat.Particles;
 using Flat.Screens;
 using Flat.Sound;
 using Flat.StoryEvents;
-using Flat.Tweening;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;

@@ -1,14 +1,8 @@
 using System;
 using Flat;
-using Flat.Collision;
-using Flat.Effects;
-using Flat.Extensions;
 using Flat.Graphics;
-using Flat.Graphics.Tiles;
-using Flat.Graphics.Tiles.PixelSets;
 using Flat.Input;
 using Flat.Interfaces;
-using Flat.Particles;
 using Flat.Screens;
 using Flat.Sound;
 using Flat.StoryEvents;

@@ -1,6 +1,5 @@
 using System;
 using Flat;
-using Flat.Display.Text;
 using Flat.Input;
 using Flat.Interfaces;
 using Flat.Objects;
@@ -9,7 +8,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Input.Touch;
 using Microsoft.Xna.Framework.Media;
-using Ogmo.Level;
 using System.Diagnostics;
 
 namespace SuperPixelQuest
@@ -45,6 +43,14 @@ namespace SuperPixelQuest
 		Vector2 IPlayer.Velocity
 		{
 			get { return _obj.Velocity; }
+		}
+
+		/// <summary>
+		/// The player added to the engine at that index.
+		/// </summary>
+		public static Player Get(int index)
+		{
+			return (Player)Engine.Players[index];
 		}
 
 		public bool Dead { get; set; }

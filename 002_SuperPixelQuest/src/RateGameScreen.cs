@@ -1,17 +1,10 @@
 using System.Collections.Generic;
 using Flat;
 using Flat.Graphics;
-using Flat.Graphics.Particle;
 using Flat.Input;
-using Flat.Physics.Collision;
-using Flat.Physics.Raycast;
-using Flat.Physics.Vector;
 using Flat.Sound;
 using Flat.Screens;
-using Flat.Display;
-using Flat.Data;
 using Flat.StoryEvents;
-using Ogmo;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;

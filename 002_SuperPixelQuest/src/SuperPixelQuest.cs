@@ -1,4 +1,3 @@
-using Android.Gms.Ads;
 using Android.Gms.Common.Apis;
 using Com.Talvivik.Android;
 using Flat;
@@ -249,6 +248,14 @@ namespace SuperPixelQuest
             Settings.Save();
 
             LogDeaths();
+        }
+
+        /// <summary>
+        /// Sends the current world's death total to its leaderboard, once its final screen is done.
+        /// </summary>
+        public static void ReportWorldCompleted()
+        {
+            Leaderboard.UploadWorldCompleteScores(Engine.StoryEvents.CurrentAct.Name);
         }
 
         /// <summary>

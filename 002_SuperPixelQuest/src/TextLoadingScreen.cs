@@ -4,7 +4,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 
 using Flat;
-using Flat.Effects;
 using Flat.Input;
 using Flat.Screens;
 

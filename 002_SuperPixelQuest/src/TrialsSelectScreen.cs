@@ -128,6 +128,32 @@ namespace SuperPixelQuest
         private bool _completed;
         private bool _challenge;
 
+        /// <summary>
+        /// A width by height tile at position; position moves right by the width, and after five
+        /// tiles of the centred grid the screen starts at, down to the next row.
+        /// </summary>
+        public TrialSelectMenuEntry(string text, SpriteFont font, Color textColor, int width, int height, Color color,
+            System.Action selectAction, Flat.Interfaces.ISound effect, bool completed, bool challenge, ref Vector2 position)
+            : base(selectAction)
+        {
+            _text = text;
+            _font = font;
+            _textColor = textColor;
+            _color = color;
+            _effect = effect;
+            _completed = completed;
+            _challenge = challenge;
+            _textSize = font.MeasureString(text);
+            _blank = Engine.Content.Load<Texture2D>("Graphics/blank");
+            _timer = new Texture2D[11];
+            for (int i = 0; i < _timer.Length; i++)
+                _timer[i] = Engine.Content.Load<Texture2D>("Graphics/Timer" + i);
+            Bounds = new Rectangle((int)position.X, (int)position.Y, width, height);
+            position.X += width;
+            if (position.X + width > (Engine.ScreenWidth + width * 5) / 2f)
+                position = new Vector2((Engine.ScreenWidth - width * 5) / 2f, position.Y + height);
+        }
+
         public override void Draw(Microsoft.Xna.Framework.GameTime gameTime, bool isSelected, byte alpha)
         {
             var color = _color;

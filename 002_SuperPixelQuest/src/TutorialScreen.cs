@@ -4,8 +4,6 @@ using Flat.Input;
 using Flat.Graphics;
 using Microsoft.Xna.Framework.Graphics;
 using Flat;
-using Flat.Resources;
-using Flat.Particles;
 
 namespace SuperPixelQuest
 {

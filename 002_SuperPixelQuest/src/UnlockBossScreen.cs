@@ -6,7 +6,6 @@ using Flat.Graphics;
 using Flat.Input;
 using Flat.Screens;
 using Flat.StoryEvents;
-using Flat.Tween;
 using Microsoft.Xna.Framework.Graphics;
 
 namespace SuperPixelQuest

@@ -21,6 +21,25 @@ namespace SuperPixelQuest
         private Color _textColor;
         private bool _completed;
 
+        /// <summary>
+        /// A width by height tile at position; position moves right by the width for the next.
+        /// </summary>
+        public WorldSelectMenuEntry(string text, SpriteFont font, Color textColor, int width, int height, Color color,
+            System.Action selectAction, ISound effect, bool completed, ref Vector2 position)
+            : base(selectAction)
+        {
+            _text = text;
+            _font = font;
+            _textColor = textColor;
+            _color = color;
+            _effect = effect;
+            _completed = completed;
+            _textSize = font.MeasureString(text);
+            _blank = Engine.Content.Load<Texture2D>("Graphics/blank");
+            Bounds = new Rectangle((int)position.X, (int)position.Y, width, height);
+            position.X += width;
+        }
+
         public override void Draw(GameTime gameTime, bool isSelected, byte alpha)
         {
             Color c = _color;
