@@ -137,5 +137,27 @@ namespace Tests
 			var output = TalvivikTests.Output (() => game.Tap (game.Entry (game.Top<MainMenuScreen> (), 5)));
 			Assert.Contains ("StartActivity: android.intent.action.VIEW http://facebook.com/examplegamepage", output);
 		}
+	
+		[Fact]
+		public void NewGameTellsTheStoryThenStartsTheFirstStageWhichWaitsForZ ()
+		{
+			game.Tap (game.Entry (game.Top<MainMenuScreen> (), 0));
+			game.WaitFor<StoryTextScreen> ();
+			game.Frames (40);
+			game.Press (Keys.Z);
+			game.WaitFor<PixelStage> ();
+			Assert.Equal ("R:0", Engine.StoryEvents.CurrentAct.Name + ":" + Engine.StoryEvents.CurrentEvent.Name);
+			game.Frames (40);
+			var hero = Engine.Players.CurrentPlayer.Position;
+			game.Frames (20);
+			Assert.Equal (hero, Engine.Players.CurrentPlayer.Position);
+			game.Press (Keys.Z);
+			game.Frames (60);
+			Assert.True (Engine.Players.CurrentPlayer.Position.X > hero.X);
+			game.Press (Keys.Escape);
+			game.WaitFor<PauseScreen> ();
+			game.Tap (game.Entry (game.Top<PauseScreen> (), 3));
+			game.WaitFor<MainMenuScreen> ();
+		}
 	}
 }
