@@ -19,7 +19,6 @@ namespace Android.Gms.Common
 	public class ConnectionResult
 	{
 		public const int Success = 0;
-		public const int SignInRequired = 4;
 		public const int ServiceInvalid = 9;
 
 		public bool HasResolution => true;

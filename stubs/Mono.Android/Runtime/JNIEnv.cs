@@ -101,7 +101,6 @@ namespace Android.Runtime
 			return JavaVM.Invoke (Resolve (target), member.Name, member.Signature, values);
 		}
 
-		public static void CallVoidMethod (IntPtr self, IntPtr methodId, params JValue[] args) => Call (self, methodId, args);
 		public static bool CallBooleanMethod (IntPtr self, IntPtr methodId, params JValue[] args) => (bool) Call (self, methodId, args);
 		public static int CallIntMethod (IntPtr self, IntPtr methodId, params JValue[] args) => (int) Call (self, methodId, args);
 		public static IntPtr CallObjectMethod (IntPtr self, IntPtr methodId, params JValue[] args) => NewLocalRef (Call (self, methodId, args));
