@@ -25,8 +25,21 @@ namespace Tests
 			});
 		}
 
-		public SuperPixelQuest.Activity Activity { get; }
-		public string Log { get; }
+		public SuperPixelQuest.Activity Activity { get; private set; }
+		public string Log { get; private set; }
+
+		/// <summary>Leaves the game as Main does when the window closes, and starts it again.</summary>
+		public void Relaunch ()
+		{
+			Log = TalvivikTests.Output (() => {
+				ActivityLauncher.Pause (Activity);
+				ActivityLauncher.Stop (Activity);
+				Activity = new SuperPixelQuest.Activity ();
+				ActivityLauncher.Create (Activity);
+				ActivityLauncher.Start (Activity);
+				ActivityLauncher.Resume (Activity);
+			});
+		}
 
 		public void Frames (int count)
 		{
@@ -61,6 +74,14 @@ namespace Tests
 			Frames (1);
 		}
 
+		/// <summary>World select, world R, then the level tile.</summary>
+		public void StartLevel (int tile)
+		{
+			Engine.Screens.AddScreen (new WorldSelectScreen ());
+			Tap (Entry (Top<WorldSelectScreen> (), 0));
+			Tap (Entry (Top<LevelSelectScreen> (), tile));
+		}
+
 		public MenuEntry Entry (GameScreen screen, int index)
 		{
 			var list = (System.Collections.IList) screen.GetType ().GetField ("_entries", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue (screen);
@@ -85,6 +106,116 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheFifthLaunchAsksForARatingAndYesOpensTheStore ()
+		{
+			Settings.AppLaunches = 4;
+			game.Relaunch ();
+			game.WaitFor<RateGameScreen> ();
+			var output = TalvivikTests.Output (() => game.Tap (game.Entry (game.Top<RateGameScreen> (), 0)));
+			Assert.Contains ("ShowMarketplace", output);
+			game.WaitFor<MainMenuScreen> ();
+			Assert.False (Settings.RateLater);
+			Assert.Matches ("onEndSession(.|\n)*onStartSession", game.Log);
+		}
+
+		[Fact]
+		public void CreditsEscapeReturnsToTheMainMenu ()
+		{
+			game.Tap (game.Entry (game.Top<MainMenuScreen> (), 2));
+			Assert.NotNull (game.Top<CreditsScreen> ());
+			game.Press (Keys.Escape);
+			Assert.NotNull (game.Top<MainMenuScreen> ());
+		}
+
+		[Fact]
+		public void LeaderboardAndAchievementIconsConnectFirstThenShowTheirScreens ()
+		{
+			SuperPixelQuest.SuperPixelQuest.GooglePlayClient.Disconnect ();
+			var menu = game.Top<MainMenuScreen> ();
+			var connecting = TalvivikTests.Output (() => game.Tap (game.Entry (menu, 3)));
+			Assert.Contains ("Connected!", connecting);
+			Assert.DoesNotContain ("SHOW_LEADERBOARDS", connecting);
+			var output = TalvivikTests.Output (() => {
+				game.Tap (game.Entry (menu, 3));
+				game.Tap (game.Entry (menu, 4));
+			});
+			Assert.Contains ("StartActivityForResult (0): com.google.android.gms.games.SHOW_LEADERBOARDS", output);
+			Assert.Contains ("StartActivityForResult (0): com.google.android.gms.games.SHOW_ACHIEVEMENTS", output);
+		}
+
+		[Fact]
+		public void ACanceledSignInIsSavedAndNotAskedAgain ()
+		{
+			var client = SuperPixelQuest.SuperPixelQuest.GooglePlayClient;
+			client.Disconnect ();
+			Android.Gms.Common.Apis.GoogleApiClient.SignIn = "cancel";
+			var output = TalvivikTests.Output (() => {
+				ActivityLauncher.Resume (game.Activity);
+				ActivityLauncher.Resume (game.Activity);
+			});
+			Assert.Single (System.Text.RegularExpressions.Regex.Matches (output, "sign-in canceled"));
+			Assert.True (Settings.DisableGooglePlay);
+			Assert.False (client.IsConnected);
+			Android.Gms.Common.Apis.GoogleApiClient.SignIn = null;
+			Settings.DisableGooglePlay = false;
+			client.Connect ();
+		}
+
+		[Fact]
+		public void ResetGameAsksFirstThenClearsProgress ()
+		{
+			Settings.TotalDeaths = 3;
+			game.Tap (game.Entry (game.Top<MainMenuScreen> (), 1));
+			game.Tap (game.Entry (game.Top<OptionsScreen> (), 3));
+			Assert.Equal (3, Settings.TotalDeaths);
+			var output = TalvivikTests.Output (() => game.Tap (game.Entry (game.Top<ResetGameScreen> (), 0)));
+			Assert.Contains ("TalvivikAgent: logEvent Reset_Game", output);
+			Assert.Equal (0, Settings.TotalDeaths);
+			Assert.True (Settings.GameReset);
+			game.Press (Keys.Escape);
+		}
+
+		[Fact]
+		public void LevelSelectLocksTheBossUntilTenLevelsAreDoneAndATileStartsItsStage ()
+		{
+			Settings.WorldRCompletedLevels = 9;
+			game.StartLevel (14);
+			var levels = game.Top<LevelSelectScreen> ();
+			Assert.NotNull (levels);
+			game.Press (Keys.Escape);
+			game.Press (Keys.Escape);
+			Settings.WorldRCompletedLevels = 10;
+			game.StartLevel (14);
+			game.WaitFor<PixelStage> ();
+			Assert.Equal ("R:B", Engine.StoryEvents.CurrentAct.Name + ":" + Engine.StoryEvents.CurrentEvent.Name);
+			Settings.WorldRCompletedLevels = 0;
+			game.Press (Keys.Escape);
+			game.Tap (game.Entry (game.Top<PauseScreen> (), 3));
+			game.WaitFor<MainMenuScreen> ();
+		}
+
+		[Fact]
+		public void LeavingAStageSavesAndComingBackAddsOnePauseScreen ()
+		{
+			game.StartLevel (2);
+			game.WaitFor<PixelStage> ();
+			game.Frames (5);
+			Settings.WorldBCompletedLevels = 7;
+			ActivityLauncher.Pause (game.Activity);
+			Assert.True (Engine.Paused);
+			ActivityLauncher.Resume (game.Activity);
+			ActivityLauncher.Resume (game.Activity);
+			game.Frames (2);
+			Assert.Single (Engine.Screens.GetScreens ().OfType<PauseScreen> ());
+			Settings.WorldBCompletedLevels = 0;
+			Settings.Load ();
+			Assert.Equal (7, Settings.WorldBCompletedLevels);
+			Settings.WorldBCompletedLevels = 0;
+			game.Tap (game.Entry (game.Top<PauseScreen> (), 3));
+			game.WaitFor<MainMenuScreen> ();
+		}
+
+		[Fact]
 		public void LaunchStartsTheSessionConnectsAndShowsTheMainMenuOnFirstRunDefaults ()
 		{
 			Assert.Contains ("TalvivikAgent: onStartSession", game.Log);
@@ -100,6 +231,7 @@ namespace Tests
 			var options = game.Top<OptionsScreen> ();
 			Assert.NotNull (options);
 			bool effects = Settings.AreEffectsMuted;
+			int launches = Settings.AppLaunches;
 			game.Tap (game.Entry (options, 1));
 			Assert.Equal (!effects, Settings.AreEffectsMuted);
 			game.Press (Keys.Escape);
@@ -107,7 +239,7 @@ namespace Tests
 			Settings.AreEffectsMuted = effects;
 			Settings.Load ();
 			Assert.Equal (!effects, Settings.AreEffectsMuted);
-			Assert.Equal (2, Settings.AppLaunches);
+			Assert.Equal (launches + 1, Settings.AppLaunches);
 			Settings.AreEffectsMuted = effects;
 			Settings.Save ();
 		}
