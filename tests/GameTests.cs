@@ -49,17 +49,36 @@ namespace Tests
 
 		public T Top<T> () where T : GameScreen => Engine.Screens.GetScreens ().LastOrDefault () as T;
 
-		public void WaitFor<T> () where T : GameScreen
+		public bool RunUntil (Func<bool> condition, int frames = 600)
 		{
-			for (int i = 0; i < 600 && Top<T> () == null; i++)
+			for (int i = 0; i < frames && !condition (); i++)
 				Frames (1);
-			Assert.NotNull (Top<T> ());
+			return condition ();
+		}
+
+		public void WaitFor<T> () where T : GameScreen => Assert.True (RunUntil (() => Top<T> () != null));
+
+		/// <summary>The main menu on a fresh save, from wherever the last test left the game.</summary>
+		public void Home ()
+		{
+			InputManager.ReadKeyboard = () => new KeyboardState ();
+			RunUntil (() => Top<GameScreen> () != null && !(Top<GameScreen> () is LoadingScreen));
+			if (Top<MainMenuScreen> () != null)
+				return;
+			Settings.ResetGame ();
+			Settings.SessionData.Deaths = 0;
+			foreach (var screen in Engine.Screens.GetScreens ())
+				Engine.Screens.RemoveScreen (screen);
+			Engine.Screens.Load (null, typeof (TextLoadingScreen), new BackgroundScreen ("MainMenu"), new RainEffectScreen (new Color (255, 231, 145)), new MainMenuScreen ());
+			WaitFor<MainMenuScreen> ();
 		}
 
 		/// <summary>A finger down and up on the entry.</summary>
-		public void Tap (MenuEntry entry)
+		public void Tap (MenuEntry entry) => TapAt (entry.Bounds.Center.ToVector2 ());
+
+		public void TapAt (Vector2 point)
 		{
-			var at = entry.Bounds.Center.ToVector2 () * Engine.Scale;
+			var at = point * Engine.Scale;
 			InputManager.ReadMouse = () => new MouseState ((int) at.X, (int) at.Y, 0, ButtonState.Pressed, ButtonState.Released, ButtonState.Released, ButtonState.Released, ButtonState.Released);
 			Frames (1);
 			InputManager.ReadMouse = () => new MouseState ();
@@ -74,19 +93,17 @@ namespace Tests
 			Frames (1);
 		}
 
-		/// <summary>World select, world R, then the level tile.</summary>
-		public void StartLevel (int tile)
+		/// <summary>World select, the world (R first), then the level tile.</summary>
+		public void StartLevel (int tile, int world = 0)
 		{
 			Engine.Screens.AddScreen (new WorldSelectScreen ());
-			Tap (Entry (Top<WorldSelectScreen> (), 0));
+			Tap (Entry (Top<WorldSelectScreen> (), world));
 			Tap (Entry (Top<LevelSelectScreen> (), tile));
 		}
 
-		public MenuEntry Entry (GameScreen screen, int index)
-		{
-			var list = (System.Collections.IList) screen.GetType ().GetField ("_entries", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue (screen);
-			return (MenuEntry) list [index];
-		}
+		public System.Collections.IList Entries (GameScreen screen) => (System.Collections.IList) screen.GetType ().GetField ("_entries", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue (screen);
+
+		public MenuEntry Entry (GameScreen screen, int index) => (MenuEntry) Entries (screen) [index];
 	}
 
 	[CollectionDefinition ("Game")]
@@ -102,7 +119,7 @@ namespace Tests
 		public GameTests (GameFixture game)
 		{
 			this.game = game;
-			game.WaitFor<MainMenuScreen> ();
+			game.Home ();
 		}
 
 		[Fact]

@@ -154,7 +154,8 @@ namespace Android.Net
 
 		public static Uri Parse (string text) => new Uri (text);
 
-		public static string Encode (string text) => System.Uri.EscapeDataString (text);
+		/// <summary>Percent-escapes all but letters, digits and the unreserved _-!.~'()*.</summary>
+		public static string Encode (string text) => System.Text.RegularExpressions.Regex.Replace (System.Uri.EscapeDataString (text), "%(21|27|28|29|2A)", m => System.Uri.UnescapeDataString (m.Value));
 
 		public override string ToString () => text;
 	}
