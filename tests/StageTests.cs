@@ -82,11 +82,11 @@ namespace Tests
 		}
 
 		[Fact]
-		public void PauseStopsTheHeroAndOffersResumeOptionsWithoutResetAndWorld ()
+		public void ThePauseButtonAndEscapeStopTheHeroAndOfferResumeOptionsWithoutResetAndWorld ()
 		{
 			Play (0);
 			game.Frames (30);
-			game.Press (Keys.Escape);
+			game.Tap (PixelStage.PauseButton);
 			var pause = game.Top<PauseScreen> ();
 			var x = Hero.Position.X;
 			game.Frames (10);

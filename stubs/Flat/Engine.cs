@@ -116,7 +116,7 @@ namespace Flat
 		public override T Load<T> (string assetName)
 		{
 			if (typeof (T) == typeof (StoryEventCollection))
-				return (T) (object) StoryEventCollection.Read (System.IO.Path.Combine (RootDirectory, assetName + ".xml"));
+				return (T) (object) StoryEventCollection.Read (TitleContainer.OpenStream (System.IO.Path.Combine (RootDirectory, assetName + ".xml")));
 			return base.Load<T> (assetName);
 		}
 	}

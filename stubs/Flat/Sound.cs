@@ -55,7 +55,7 @@ namespace Flat.Sound
 			this.name = name;
 		}
 
-		internal static SoundEffect Open (string name) => SoundEffect.FromFile (Path.Combine (Engine.Content.RootDirectory, "Sounds", name + ".wav"));
+		internal static SoundEffect Open (string name) => SoundEffect.FromFile (Path.Combine (System.AppContext.BaseDirectory, Engine.Content.RootDirectory, "Sounds", name + ".wav"));
 
 		public void Play ()
 		{

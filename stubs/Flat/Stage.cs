@@ -73,7 +73,7 @@ namespace Flat.Ogmo
 	{
 		public OgmoLevel (string map)
 		{
-			var root = XDocument.Load (Path.Combine (Engine.Content.RootDirectory, map + ".oel")).Root;
+			var root = XDocument.Load (TitleContainer.OpenStream (Path.Combine (Engine.Content.RootDirectory, map + ".oel"))).Root;
 			Width = (int) root.Attribute ("width");
 			Height = (int) root.Attribute ("height");
 			Entities = root.Descendants ().Where (e => e.Attribute ("x") != null && e.Name != "node").ToList ();

@@ -51,9 +51,9 @@ namespace Flat.StoryEvents
 		/// &lt;StoryEvents Stage="type" LoadingScreen="type"&gt;&lt;Act Name&gt; of &lt;Stage Name Map&gt; and
 		/// &lt;Screens Name&gt;, each holding &lt;Screen Type&gt;&lt;Arg Type="int"?&gt; elements.
 		/// </summary>
-		public static StoryEventCollection Read (string path)
+		public static StoryEventCollection Read (System.IO.Stream stream)
 		{
-			var root = XDocument.Load (path).Root;
+			var root = XDocument.Load (stream).Root;
 			var story = new StoryEventCollection { StageType = (string) root.Attribute ("Stage"), LoadingScreenType = (string) root.Attribute ("LoadingScreen") };
 			foreach (var actElement in root.Elements ("Act")) {
 				var act = new StoryAct { Name = (string) actElement.Attribute ("Name"), Element = actElement };
