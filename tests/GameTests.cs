@@ -28,9 +28,16 @@ namespace Tests
 		public SuperPixelQuest.Activity Activity { get; private set; }
 		public string Log { get; private set; }
 
-		/// <summary>Leaves the game as Main does when the window closes, and starts it again.</summary>
+		/// <summary>Games left by Relaunch, kept from the finalizers that would pull their windows from under the new one.</summary>
+		readonly System.Collections.Generic.List<Game> left = new System.Collections.Generic.List<Game> ();
+
+		/// <summary>
+		/// Leaves the game as Main does when the window closes, and starts it again. The old game
+		/// stays undisposed: disposing it would close the audio the process shares.
+		/// </summary>
 		public void Relaunch ()
 		{
+			left.Add (Engine.Game);
 			Log = TalvivikTests.Output (() => {
 				ActivityLauncher.Pause (Activity);
 				ActivityLauncher.Stop (Activity);
@@ -63,10 +70,11 @@ namespace Tests
 		{
 			InputManager.ReadKeyboard = () => new KeyboardState ();
 			RunUntil (() => Top<GameScreen> () != null && !(Top<GameScreen> () is LoadingScreen));
-			if (Top<MainMenuScreen> () != null)
-				return;
 			Settings.ResetGame ();
 			Settings.SessionData.Deaths = 0;
+			Settings.UploadLaterScore = false;
+			if (Top<MainMenuScreen> () != null)
+				return;
 			foreach (var screen in Engine.Screens.GetScreens ())
 				Engine.Screens.RemoveScreen (screen);
 			Engine.Screens.Load (null, typeof (TextLoadingScreen), new BackgroundScreen ("MainMenu"), new RainEffectScreen (new Color (255, 231, 145)), new MainMenuScreen ());
@@ -101,7 +109,29 @@ namespace Tests
 			Tap (Entry (Top<LevelSelectScreen> (), tile));
 		}
 
-		public System.Collections.IList Entries (GameScreen screen) => (System.Collections.IList) screen.GetType ().GetField ("_entries", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue (screen);
+		/// <summary>From the level tile to a running hero.</summary>
+		public void Play (int tile, int world = 0)
+		{
+			StartLevel (tile, world);
+			WaitFor<PixelStage> ();
+			Frames (40);
+			Press (Keys.Z);
+		}
+
+		/// <summary>Hurty map: jumps the hurty block into the exit.</summary>
+		public void JumpToTheExit ()
+		{
+			Assert.True (RunUntil (() => Engine.Players.CurrentPlayer.Position.X >= 160));
+			Press (Keys.Z);
+			WaitFor<LevelCompleteScreen> ();
+		}
+
+		/// <summary>The map objects of the stage on top.</summary>
+		public System.Collections.Generic.IEnumerable<T> Objects<T> () => ((System.Collections.IEnumerable) typeof (Stage).GetField ("objects", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue (Top<Stage> ())).OfType<T> ();
+
+		public static object Field (object owner, string name) => owner.GetType ().GetField (name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue (owner);
+
+		public System.Collections.IList Entries (GameScreen screen) => (System.Collections.IList) Field (screen, "_entries");
 
 		public MenuEntry Entry (GameScreen screen, int index) => (MenuEntry) Entries (screen) [index];
 	}

@@ -1,8 +1,10 @@
 using System;
-using Com.Talvivik.Android;
+using System.Collections;
+using System.Linq;
 using Flat;
 using Flat.Input;
 using Flat.Interfaces;
+using Flat.Objects;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using SuperPixelQuest;
@@ -26,23 +28,6 @@ namespace Tests
 
 		static string Level => Engine.StoryEvents.CurrentAct.Name + ":" + Engine.StoryEvents.CurrentEvent.Name;
 
-		/// <summary>From the level tile to a running hero.</summary>
-		void Play (int tile, int world = 0)
-		{
-			game.StartLevel (tile, world);
-			game.WaitFor<PixelStage> ();
-			game.Frames (40);
-			game.Press (Keys.Z);
-		}
-
-		/// <summary>Hurty map: jumps the hurty block into the exit.</summary>
-		void JumpToTheExit ()
-		{
-			Assert.True (game.RunUntil (() => Hero.Position.X >= 160));
-			game.Press (Keys.Z);
-			game.WaitFor<LevelCompleteScreen> ();
-		}
-
 		/// <summary>Jumps with Z held for the frames given; how high the hero rose.</summary>
 		float Jump (int held)
 		{
@@ -60,7 +45,7 @@ namespace Tests
 		[Fact]
 		public void AHeldJumpGoesHigherThanATap ()
 		{
-			Play (0);
+			game.Play (0);
 			Assert.True (game.RunUntil (() => Hero.Position.X >= 48));
 			float tap = Jump (1);
 			Assert.True (tap > 40);
@@ -70,7 +55,7 @@ namespace Tests
 		[Fact]
 		public void TheHeroSticksToAWallAndJumpsOffToTheOther ()
 		{
-			Play (2);
+			game.Play (2);
 			Assert.True (game.RunUntil (() => Hero.Position.X >= 258));
 			game.Press (Keys.Z);
 			Assert.True (game.RunUntil (() => Hero.Position.X == 304 && Hero.Velocity.X == 0, 60));
@@ -84,7 +69,7 @@ namespace Tests
 		[Fact]
 		public void ThePauseButtonAndEscapeStopTheHeroAndOfferResumeOptionsWithoutResetAndWorld ()
 		{
-			Play (0);
+			game.Play (0);
 			game.Frames (30);
 			game.Tap (PixelStage.PauseButton);
 			var pause = game.Top<PauseScreen> ();
@@ -106,7 +91,7 @@ namespace Tests
 		[Fact]
 		public void AHurtyBlockKillsCountsTheDeathAndRestartsTheStage ()
 		{
-			Play (1);
+			game.Play (1);
 			var output = TalvivikTests.Output (() => game.WaitFor<DeathScreen> ());
 			Assert.Contains ("TalvivikAgent: logEvent Death", output);
 			Assert.Equal (1, Settings.SessionData.Deaths);
@@ -114,7 +99,7 @@ namespace Tests
 			game.WaitFor<PixelStage> ();
 			game.Frames (40);
 			game.Press (Keys.Z);
-			JumpToTheExit ();
+			game.JumpToTheExit ();
 			Assert.Equal (1, Hero.DeathsThisStage);
 			Assert.Equal (1, Settings.TotalDeaths);
 		}
@@ -125,7 +110,7 @@ namespace Tests
 			Settings.SessionData.Deaths = 4;
 			Settings.LastAdShown = DateTime.MinValue;
 			Settings.DisableAdsCount = 0;
-			Play (1);
+			game.Play (1);
 			var output = TalvivikTests.Output (() => game.WaitFor<DeathAdScreen> ());
 			output += TalvivikTests.Output (() => game.WaitFor<PixelStage> ());
 			Assert.Contains ("TalvivikAds: displayAd Death Ad", output);
@@ -146,7 +131,7 @@ namespace Tests
 				game.Frames (40);
 				game.Press (Keys.Z);
 				game.WaitFor<DeathAdScreen> ();
-				var text = (string []) typeof (DeathAdScreen).GetField ("_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue (game.Top<DeathAdScreen> ());
+				var text = (string []) GameFixture.Field (game.Top<DeathAdScreen> (), "_text");
 				Assert.True (game.RunUntil (() => text [0] == "Lucky you! No ad found."));
 				game.WaitFor<PixelStage> ();
 			} finally {
@@ -158,7 +143,7 @@ namespace Tests
 		public void TheTenthDeathOnAStageOffersTheSkipPromptOnce ()
 		{
 			Settings.SkippedLevelPrompt = false;
-			Play (1);
+			game.Play (1);
 			Hero.DeathsThisStage = 9;
 			game.WaitFor<DeathScreen> ();
 			game.WaitFor<SkipScreen> ();
@@ -178,7 +163,7 @@ namespace Tests
 		[Fact]
 		public void TheExitRecordsTheLevelAndItsPopupSharesShowsTheLeaderboardAndGoesNext ()
 		{
-			Play (0);
+			game.Play (0);
 			var output = TalvivikTests.Output (() => game.WaitFor<LevelCompleteScreen> ());
 			Assert.True (Settings.GetCompleted ("R:0"));
 			Assert.Equal (1, Settings.CompletedLevels);
@@ -200,8 +185,8 @@ namespace Tests
 		[Fact]
 		public void NextBeforeALockedBossSaysTheHeroIsNotStrongEnough ()
 		{
-			Play (13);
-			JumpToTheExit ();
+			game.Play (13);
+			game.JumpToTheExit ();
 			game.Tap (game.Entry (game.Top<LevelCompleteScreen> (), 0));
 			game.WaitFor<UnlockBossScreen> ();
 		}
@@ -210,7 +195,7 @@ namespace Tests
 		public void BeatingTheRedBossCompletesTheWorldAndOpensGreen ()
 		{
 			Settings.WorldRCompletedLevels = 10;
-			Play (14);
+			game.Play (14);
 			var output = TalvivikTests.Output (() => game.WaitFor<LevelCompleteScreen> ());
 			Assert.True (Settings.WorldRComplete);
 			Assert.Contains ("TalvivikAgent: logEvent World_Completed {Name=R, Deaths=0}", output);
@@ -229,8 +214,8 @@ namespace Tests
 		public void TheLastWorldEndsWithTheFinalChoiceAndTheFinalScreen ()
 		{
 			Settings.WorldBComplete = true;
-			Play (4, 3);
-			JumpToTheExit ();
+			game.Play (4, 3);
+			game.JumpToTheExit ();
 			Assert.True (Settings.WorldAComplete);
 			game.Tap (game.Entry (game.Top<LevelCompleteScreen> (), 0));
 			game.WaitFor<FinalChoiceScreen> ();
@@ -248,7 +233,7 @@ namespace Tests
 		public void TheBannerShowsForASecondAtAThousandDeaths ()
 		{
 			Settings.TotalDeaths = 1000;
-			Play (1);
+			game.Play (1);
 			var output = TalvivikTests.Output (() => game.WaitFor<DeathScreen> ());
 			Assert.Contains ("Play Games: unlock achievement YOUR_PLAY_GAMES_ID_BA", output);
 			Assert.True (SuperPixelQuest.SuperPixelQuest.AchievementUnlocked);
@@ -261,6 +246,151 @@ namespace Tests
 			output = TalvivikTests.Output (() => game.WaitFor<DeathScreen> ());
 			Assert.Contains ("Play Games: unlock achievement YOUR_PLAY_GAMES_ID_Cg", output);
 			Assert.DoesNotContain ("YOUR_PLAY_GAMES_ID_BA", output);
+		}
+	}
+
+	/// <summary>The enemies and blocks in play (G:0 Pixel, G:1 SmartPixel, G:2 FallyBlock, B:0 ShooteyPixel, B:1 PowerSource, 0:3 FinalPowerSource), and the trials.</summary>
+	[Collection ("Game")]
+	public class PlayTests
+	{
+		readonly GameFixture game;
+
+		public PlayTests (GameFixture game)
+		{
+			this.game = game;
+			game.Home ();
+			Settings.WorldRComplete = Settings.WorldGComplete = Settings.WorldBComplete = true;
+		}
+
+		static IPlayer Hero => Engine.Players.CurrentPlayer;
+
+		[Fact]
+		public void APixelPatrolsItsPatternAlongItsPath ()
+		{
+			game.Play (0, 1);
+			var pixel = game.Objects<Pixel> ().Single ();
+			Assert.True (game.RunUntil (() => pixel.Velocity.X > 0, 90));
+			Assert.True (game.RunUntil (() => pixel.Velocity == Vector2.Zero, 90));
+			var stop = pixel.Position.X;
+			Assert.InRange (stop, 400, 448);
+			Assert.True (game.RunUntil (() => pixel.Velocity.X < 0, 90));
+			game.Frames (30);
+			Assert.True (pixel.Position.X < stop);
+		}
+
+		[Fact]
+		public void ADrippyBlockDripsEveryTwoSeconds ()
+		{
+			game.Play (0, 1);
+			var drops = (IList) GameFixture.Field (game.Objects<DrippyBlock> ().Single (), "_drops");
+			Assert.True (game.RunUntil (() => drops.Count == 2, 150));
+			var x = ((RainDrop) drops [0]).Position.X;
+			game.Frames (1);
+			Assert.True (((RainDrop) drops [0]).Position.X < x);
+			Assert.False (game.RunUntil (() => drops.Count > 2, 100));
+		}
+
+		[Fact]
+		public void ASmartPixelComesForTheHeroAndTurnsAfterHim ()
+		{
+			game.Play (1, 1);
+			var smart = game.Objects<SmartPixel> ().Single ();
+			Assert.True (game.RunUntil (() => smart.Velocity != Vector2.Zero, 150));
+			Assert.True (smart.Velocity.X < 0 && Hero.Position.X < smart.Position.X);
+			Assert.True (game.RunUntil (() => smart.Velocity.X > 0, 150));
+			Assert.True (Hero.Position.X > smart.Position.X);
+		}
+
+		[Fact]
+		public void AShooteyPixelShootsAheadOfTheHeroAndABulletKills ()
+		{
+			game.Play (0, 2);
+			var bullets = (IList) GameFixture.Field (game.Objects<ShooteyPixel> ().Single (), "_bullets");
+			Assert.True (game.RunUntil (() => bullets.Count == 1, 120));
+			var first = (DrawableStageActor) bullets [0];
+			Assert.True (first.Velocity.X > 0 && first.Position.X < Hero.Position.X + 40);
+			Assert.True (game.RunUntil (() => !bullets.Contains (first), 120));
+			Assert.Null (game.Top<DeathScreen> ());
+			game.WaitFor<DeathScreen> ();
+		}
+
+		[Fact]
+		public void AFallyBlockDropsAfterATouchEasyBlocksHoldAndThePitKills ()
+		{
+			game.Play (2, 1);
+			var fally = game.Objects<FallyBlock> ().Single ();
+			Assert.True (game.RunUntil (() => Hero.Position.X > 320));
+			game.Frames (40);
+			Assert.Equal (288, fally.Position.Y);
+			Assert.True (game.RunUntil (() => fally.Position.Y > 288, 20));
+			Assert.True (game.RunUntil (() => Hero.Position.X >= 500));
+			Assert.Equal (272, Hero.Position.Y);
+			game.WaitFor<DeathScreen> ();
+		}
+
+		[Fact]
+		public void APowerSourceTurnsTheHeroAndItsFourthTouchCompletesTheLevel ()
+		{
+			game.Play (1, 2);
+			Assert.True (game.RunUntil (() => Hero.Velocity.X < 0));
+			Assert.InRange (Hero.Position.X, 300, 344);
+			game.WaitFor<LevelCompleteScreen> ();
+			Assert.True (Settings.GetCompleted ("B:1"));
+		}
+
+		[Fact]
+		public void TheFinalPowerSourceLetsTheHeroThroughAndCountsTheTouch ()
+		{
+			game.Play (3, 3);
+			var source = game.Objects<FinalPowerSource> ().Single ();
+			Assert.True (game.RunUntil (() => Hero.Position.X > 400));
+			Assert.True (Hero.Velocity.X > 0);
+			Assert.Equal (1, typeof (PowerSource).GetField ("_powerStatus", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue (source));
+		}
+
+		[Fact]
+		public void ATrialIsDiedInCompletedWithItsFiguresRetriedAndUploadedAgainOnTheNextLaunch ()
+		{
+			Settings.TrialsIntroPrompt = false;
+			Engine.Screens.AddScreen (new TrialsSelectScreen ());
+			game.Frames (1);
+			game.Tap (game.Entry (game.Top<TrialsIntroDialog> (), 0));
+			game.Tap (game.Entry (game.Top<TrialsSelectScreen> (), 0));
+			game.WaitFor<PixelStage> ();
+			game.Frames (40);
+			game.Press (Keys.Z);
+			game.WaitFor<DeathScreen> ();
+			Assert.True (Settings.TrialsTimers.ContainsKey ("TRIALS:0"));
+			game.WaitFor<PixelStage> ();
+			game.Frames (40);
+			game.Press (Keys.Z);
+			var output = TalvivikTests.Output (game.JumpToTheExit);
+			var time = Settings.TrialsTime ["TRIALS:0"];
+			Assert.Equal (((Player) Hero).StageTimer.ElapsedMilliseconds, time);
+			Assert.Equal (0, Settings.TrialsCompleted ["TRIALS:0"]);
+			Assert.Contains ("TalvivikAgent: logEvent Trial_Completed {Name=0, Deaths=1, Completed=0, Challenged=False}", output);
+			Assert.Contains ("Play Games: submit score 1 to YOUR_PLAY_GAMES_ID_EQ", output);
+			Assert.Contains ("Play Games: submit score " + time + " to YOUR_PLAY_GAMES_ID_Bg", output);
+			Assert.Contains ("Play Games: submit score " + (time + 1000) + " to YOUR_PLAY_GAMES_ID_Eg", output);
+
+			game.Tap (game.Entry (game.Top<LevelCompleteScreen> (), 0));
+			game.WaitFor<PixelStage> ();
+			Assert.Equal ("TRIALS:0", Engine.StoryEvents.CurrentAct.Name + ":" + Engine.StoryEvents.CurrentEvent.Name);
+			game.Press (Keys.Escape);
+			game.Tap (game.Entry (game.Top<PauseScreen> (), 2));
+			game.WaitFor<TrialsSelectScreen> ();
+			game.Frames (2);
+			Assert.Null (game.Top<TrialsIntroDialog> ());
+
+			Settings.UploadLaterScore = true;
+			Settings.AppLaunches = 1;
+			game.Relaunch ();
+			Assert.Contains ("Play Games: submit score " + time + " to YOUR_PLAY_GAMES_ID_Bg", TalvivikTests.Output (() => game.Frames (1)));
+			Assert.Equal (time, Settings.TrialsTime ["TRIALS:0"]);
+			Settings.ResetGame ();
+			Settings.Save ();
+			Settings.Load ();
+			Assert.Equal (time, Settings.TrialsTime ["TRIALS:0"]);
 		}
 	}
 }

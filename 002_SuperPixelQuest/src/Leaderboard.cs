@@ -170,10 +170,12 @@ namespace SuperPixelQuest
                     UploadWorldCompleteScores( worldName );
                 }
             }
-            // Each TrialsTime key serves both as the trial name and as a LevelDeaths key, so it
-            // must exist in both.
+            // Each TrialsTime key ("TRIALS:3") is also its LevelDeaths key, which Reset Game clears,
+            // so only trials with a death count are sent; the trial's own name follows the
+            // 7-character "TRIALS:" prefix, as in AddScore.
             foreach( String levelKey in Settings.TrialsTime.Keys ) {
-                UploadTrialScores( levelKey, Settings.LevelDeaths[levelKey], Settings.TrialsTime[levelKey]);
+                if( !Settings.LevelDeaths.ContainsKey( levelKey ) ) continue;
+                UploadTrialScores( levelKey.Substring(7), Settings.LevelDeaths[levelKey], Settings.TrialsTime[levelKey]);
             }
         }
     }

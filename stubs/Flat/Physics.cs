@@ -1,5 +1,6 @@
 // Stand-in for Flat's 2D physics, plain but enough to play the levels: axis-aligned rectangles,
-// static, kinematic and dynamic as [PhysicsObjectType] says, gravity on dynamic bodies with mass,
+// static, kinematic and dynamic as [PhysicsObjectType] says, gravity on dynamic bodies with mass
+// (one without stands still and is solid),
 // impulses, the hero's feet and hand sensors, sensors that overlap without pushing, contact begin,
 // end, pre (false skips the contact) and post with the shapes and the world normal, path joints
 // and world bounds. Velocities are in meters a second, 16 pixels to the meter.
@@ -160,7 +161,7 @@ namespace Flat.Physics
 			if (body.Type != PhysicsObjectType.Dynamic || body.Sensor || delta == Vector2.Zero)
 				return;
 			foreach (var other in bodies.ToList ()) {
-				if (other == body || other.Sensor || other.Type == PhysicsObjectType.Dynamic || !Box (body).Intersects (Box (other)))
+				if (other == body || other.Sensor || other.Type == PhysicsObjectType.Dynamic && other.Mass > 0 || !Box (body).Intersects (Box (other)))
 					continue;
 				var normal = Vector2.Normalize (delta);
 				var cp = new ContactPoint { Object = other.Actor, Shape = ShapeType.Rectangle, OtherShape = ShapeType.Rectangle, WorldNormal = normal };

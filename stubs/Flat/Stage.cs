@@ -135,7 +135,7 @@ namespace Flat
 			if (Engine.Paused)
 				return;
 			Engine.Physics.Step (gameTime);
-			foreach (var o in objects.ToList ())
+			foreach (var o in objects.ToList ().TakeWhile (o => !IsExiting))
 				switch (o) {
 				case DrawableStageActor actor:
 					actor.Update (gameTime);
