@@ -6,6 +6,7 @@ using Flat.Input;
 using Flat.Screens;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Media;
 using SuperPixelQuest;
 using Xunit;
 
@@ -277,37 +278,34 @@ namespace Tests
 			game.Tap (game.Entry (game.Top<MainMenuScreen> (), 1));
 			var options = game.Top<OptionsScreen> ();
 			Assert.NotNull (options);
-			bool effects = Settings.AreEffectsMuted;
 			int launches = Settings.AppLaunches;
-			game.Tap (game.Entry (options, 1));
-			Assert.Equal (!effects, Settings.AreEffectsMuted);
+			for (int i = 0; i < 3; i++)
+				game.Tap (game.Entry (options, i));
+			Assert.True (Settings.IsMusicMuted && Settings.AreEffectsMuted && Settings.DisableTapToStart);
 			game.Press (Keys.Escape);
 			Assert.NotNull (game.Top<MainMenuScreen> ());
-			Settings.AreEffectsMuted = effects;
+			Settings.IsMusicMuted = Settings.AreEffectsMuted = Settings.DisableTapToStart = false;
 			Settings.Load ();
-			Assert.Equal (!effects, Settings.AreEffectsMuted);
+			Assert.True (Settings.IsMusicMuted && Settings.AreEffectsMuted && Settings.DisableTapToStart);
 			Assert.Equal (launches + 1, Settings.AppLaunches);
-			Settings.AreEffectsMuted = effects;
+			Settings.IsMusicMuted = Settings.AreEffectsMuted = Settings.DisableTapToStart = false;
+			MediaPlayer.IsMuted = false;
 			Settings.Save ();
 		}
 
 		[Fact]
-		public void WorldSelectOpensOnlyRedUntilRedIsComplete ()
+		public void ContinueOpensWorldSelectWhereOnlyRedIsOpenUntilRedIsComplete ()
 		{
 			Settings.TotalDeaths = 1;
 			Settings.CompletedLevels = 1;
-			Engine.Screens.AddScreen (new WorldSelectScreen ());
+			game.Tap (game.Entry (game.Top<MainMenuScreen> (), 2));
+			game.Press (Keys.Escape);
+			game.Tap (game.Entry (game.Top<MainMenuScreen> (), 0));
 			var worlds = game.Top<WorldSelectScreen> ();
 			game.Tap (game.Entry (worlds, 1));
 			Assert.Same (worlds, game.Top<GameScreen> ());
 			game.Tap (game.Entry (worlds, 0));
-			var levels = game.Top<LevelSelectScreen> ();
-			Assert.NotNull (levels);
-			game.Press (Keys.Escape);
-			game.Press (Keys.Escape);
-			Assert.NotNull (game.Top<MainMenuScreen> ());
-			Settings.TotalDeaths = 0;
-			Settings.CompletedLevels = 0;
+			Assert.NotNull (game.Top<LevelSelectScreen> ());
 		}
 
 		[Fact]
