@@ -1,9 +1,9 @@
 // Stand-in for Flat's 2D physics, plain but enough to play the levels: axis-aligned rectangles,
 // static, kinematic and dynamic as [PhysicsObjectType] says, gravity on dynamic bodies with mass
-// (one without stands still and is solid),
-// impulses, the hero's feet and hand sensors, sensors that overlap without pushing, contact begin,
-// end, pre (false skips the contact) and post with the shapes and the world normal, path joints
-// and world bounds. Velocities are in meters a second, 16 pixels to the meter.
+// (one without stands still and is solid), impulses, the hero's feet and hand sensors, sensors that
+// overlap without pushing, contact begin, end, pre (false skips the contact) and post with the
+// shapes and the world normal, path joints and world bounds. Velocities are in meters a second,
+// 16 pixels to the meter.
 using System;
 using System.Collections.Generic;
 using System.Linq;
