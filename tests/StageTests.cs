@@ -230,6 +230,21 @@ namespace Tests
 		}
 
 		[Fact]
+		public void UnlocksWaitForPlayGamesAndAreSentAgainOnTheNextLoad ()
+		{
+			var client = SuperPixelQuest.SuperPixelQuest.GooglePlayClient;
+			client.Disconnect ();
+			Settings.TotalDeaths = 1000;
+			game.Play (1);
+			var output = TalvivikTests.Output (() => game.WaitFor<DeathScreen> ());
+			Assert.DoesNotContain ("unlock achievement", output);
+			Assert.Contains ("4f663cc2563d8a74c6000062", Settings.AchievementsUnlocked);
+			client.Connect ();
+			Settings.Save ();
+			Assert.Contains ("Play Games: unlock achievement YOUR_PLAY_GAMES_ID_BA", TalvivikTests.Output (Settings.Load));
+		}
+
+		[Fact]
 		public void TheBannerShowsForASecondAtAThousandDeaths ()
 		{
 			Settings.TotalDeaths = 1000;
