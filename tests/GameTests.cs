@@ -3,6 +3,7 @@ using System.Linq;
 using Android.App;
 using Flat;
 using Flat.Input;
+using Flat.Interfaces;
 using Flat.Screens;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
@@ -18,12 +19,7 @@ namespace Tests
 		public GameFixture ()
 		{
 			System.IO.IsolatedStorage.IsolatedStorageFile.GetUserStoreForApplication ().Remove ();
-			Activity = new SuperPixelQuest.Activity ();
-			Log = TalvivikTests.Output (() => {
-				ActivityLauncher.Create (Activity);
-				ActivityLauncher.Start (Activity);
-				ActivityLauncher.Resume (Activity);
-			});
+			Log = TalvivikTests.Output (Launch);
 		}
 
 		public SuperPixelQuest.Activity Activity { get; private set; }
@@ -42,12 +38,21 @@ namespace Tests
 			Log = TalvivikTests.Output (() => {
 				ActivityLauncher.Pause (Activity);
 				ActivityLauncher.Stop (Activity);
-				Activity = new SuperPixelQuest.Activity ();
-				ActivityLauncher.Create (Activity);
-				ActivityLauncher.Start (Activity);
-				ActivityLauncher.Resume (Activity);
+				Launch ();
 			});
 		}
+
+		void Launch ()
+		{
+			Activity = new SuperPixelQuest.Activity ();
+			ActivityLauncher.Create (Activity);
+			ActivityLauncher.Start (Activity);
+			ActivityLauncher.Resume (Activity);
+		}
+
+		public static IPlayer Hero => Engine.Players.CurrentPlayer;
+
+		public static string Level => Engine.StoryEvents.CurrentAct.Name + ":" + Engine.StoryEvents.CurrentEvent.Name;
 
 		public void Frames (int count)
 		{
@@ -114,6 +119,12 @@ namespace Tests
 		public void Play (int tile, int world = 0)
 		{
 			StartLevel (tile, world);
+			TapToStart ();
+		}
+
+		/// <summary>Once the stage is up and ready (half a second), Z starts it.</summary>
+		public void TapToStart ()
+		{
 			WaitFor<PixelStage> ();
 			Frames (40);
 			Press (Keys.Z);
@@ -122,15 +133,22 @@ namespace Tests
 		/// <summary>Hurty map: jumps the hurty block into the exit.</summary>
 		public void JumpToTheExit ()
 		{
-			Assert.True (RunUntil (() => Engine.Players.CurrentPlayer.Position.X >= 160));
+			Assert.True (RunUntil (() => Hero.Position.X >= 160));
 			Press (Keys.Z);
 			WaitFor<LevelCompleteScreen> ();
 		}
 
 		/// <summary>The map objects of the stage on top.</summary>
-		public System.Collections.Generic.IEnumerable<T> Objects<T> () => ((System.Collections.IEnumerable) typeof (Stage).GetField ("objects", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue (Top<Stage> ())).OfType<T> ();
+		public System.Collections.Generic.IEnumerable<T> Objects<T> () => ((System.Collections.IEnumerable) Field (Top<Stage> (), "objects")).OfType<T> ();
 
-		public static object Field (object owner, string name) => owner.GetType ().GetField (name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue (owner);
+		/// <summary>A private field of the owner, declared by its class or one it derives from.</summary>
+		public static object Field (object owner, string name)
+		{
+			var type = owner.GetType ();
+			while (type.GetField (name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic) == null)
+				type = type.BaseType;
+			return type.GetField (name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue (owner);
+		}
 
 		public System.Collections.IList Entries (GameScreen screen) => (System.Collections.IList) Field (screen, "_entries");
 
@@ -220,7 +238,6 @@ namespace Tests
 			Assert.Contains ("TalvivikAgent: logEvent Reset_Game", output);
 			Assert.Equal (0, Settings.TotalDeaths);
 			Assert.True (Settings.GameReset);
-			game.Press (Keys.Escape);
 		}
 
 		[Fact]
@@ -235,11 +252,7 @@ namespace Tests
 			Settings.WorldRCompletedLevels = 10;
 			game.StartLevel (14);
 			game.WaitFor<PixelStage> ();
-			Assert.Equal ("R:B", Engine.StoryEvents.CurrentAct.Name + ":" + Engine.StoryEvents.CurrentEvent.Name);
-			Settings.WorldRCompletedLevels = 0;
-			game.Press (Keys.Escape);
-			game.Tap (game.Entry (game.Top<PauseScreen> (), 3));
-			game.WaitFor<MainMenuScreen> ();
+			Assert.Equal ("R:B", GameFixture.Level);
 		}
 
 		[Fact]
@@ -258,9 +271,6 @@ namespace Tests
 			Settings.WorldBCompletedLevels = 0;
 			Settings.Load ();
 			Assert.Equal (7, Settings.WorldBCompletedLevels);
-			Settings.WorldBCompletedLevels = 0;
-			game.Tap (game.Entry (game.Top<PauseScreen> (), 3));
-			game.WaitFor<MainMenuScreen> ();
 		}
 
 		[Fact]
@@ -323,14 +333,14 @@ namespace Tests
 			game.Frames (40);
 			game.Press (Keys.Z);
 			game.WaitFor<PixelStage> ();
-			Assert.Equal ("R:0", Engine.StoryEvents.CurrentAct.Name + ":" + Engine.StoryEvents.CurrentEvent.Name);
+			Assert.Equal ("R:0", GameFixture.Level);
 			game.Frames (40);
-			var hero = Engine.Players.CurrentPlayer.Position;
+			var hero = GameFixture.Hero.Position;
 			game.Frames (20);
-			Assert.Equal (hero, Engine.Players.CurrentPlayer.Position);
+			Assert.Equal (hero, GameFixture.Hero.Position);
 			game.Press (Keys.Z);
 			game.Frames (60);
-			Assert.True (Engine.Players.CurrentPlayer.Position.X > hero.X);
+			Assert.True (GameFixture.Hero.Position.X > hero.X);
 			game.Press (Keys.Escape);
 			game.WaitFor<PauseScreen> ();
 			game.Tap (game.Entry (game.Top<PauseScreen> (), 3));

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Linq;
 using Flat;
 using Flat.Input;
-using Flat.Interfaces;
 using Flat.Objects;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
@@ -24,20 +23,16 @@ namespace Tests
 			game.Home ();
 		}
 
-		static IPlayer Hero => Engine.Players.CurrentPlayer;
-
-		static string Level => Engine.StoryEvents.CurrentAct.Name + ":" + Engine.StoryEvents.CurrentEvent.Name;
-
 		/// <summary>Jumps with Z held for the frames given; how high the hero rose.</summary>
 		float Jump (int held)
 		{
-			float ground = Hero.Position.Y, top = ground;
+			float ground = GameFixture.Hero.Position.Y, top = ground;
 			InputManager.ReadKeyboard = () => new KeyboardState (Keys.Z);
-			for (int i = 0; i < 150 && (i <= held || Hero.Position.Y != ground); i++) {
+			for (int i = 0; i < 150 && (i <= held || GameFixture.Hero.Position.Y != ground); i++) {
 				if (i == held)
 					InputManager.ReadKeyboard = () => new KeyboardState ();
 				game.Frames (1);
-				top = Math.Min (top, Hero.Position.Y);
+				top = Math.Min (top, GameFixture.Hero.Position.Y);
 			}
 			return ground - top;
 		}
@@ -46,7 +41,7 @@ namespace Tests
 		public void AHeldJumpGoesHigherThanATap ()
 		{
 			game.Play (0);
-			Assert.True (game.RunUntil (() => Hero.Position.X >= 48));
+			Assert.True (game.RunUntil (() => GameFixture.Hero.Position.X >= 48));
 			float tap = Jump (1);
 			Assert.True (tap > 40);
 			Assert.True (Jump (20) > tap + 10);
@@ -56,14 +51,14 @@ namespace Tests
 		public void TheHeroSticksToAWallAndJumpsOffToTheOther ()
 		{
 			game.Play (2);
-			Assert.True (game.RunUntil (() => Hero.Position.X >= 258));
+			Assert.True (game.RunUntil (() => GameFixture.Hero.Position.X >= 258));
 			game.Press (Keys.Z);
-			Assert.True (game.RunUntil (() => Hero.Position.X == 304 && Hero.Velocity.X == 0, 60));
-			float y = Hero.Position.Y;
+			Assert.True (game.RunUntil (() => GameFixture.Hero.Position.X == 304 && GameFixture.Hero.Velocity.X == 0, 60));
+			float y = GameFixture.Hero.Position.Y;
 			game.Press (Keys.Z);
-			Assert.True (Hero.Velocity.X < 0 && Hero.Position.Y < y);
-			Assert.True (game.RunUntil (() => Hero.Position.X == 256, 60));
-			Assert.True (Hero.Position.Y < y);
+			Assert.True (GameFixture.Hero.Velocity.X < 0 && GameFixture.Hero.Position.Y < y);
+			Assert.True (game.RunUntil (() => GameFixture.Hero.Position.X == 256, 60));
+			Assert.True (GameFixture.Hero.Position.Y < y);
 		}
 
 		[Fact]
@@ -73,16 +68,16 @@ namespace Tests
 			game.Frames (30);
 			game.Tap (PixelStage.PauseButton);
 			var pause = game.Top<PauseScreen> ();
-			var x = Hero.Position.X;
+			var x = GameFixture.Hero.Position.X;
 			game.Frames (10);
-			Assert.Equal (x, Hero.Position.X);
+			Assert.Equal (x, GameFixture.Hero.Position.X);
 			game.Tap (game.Entry (pause, 1));
 			Assert.Equal (4, game.Entries (game.Top<OptionsScreen> ()).Count);
 			game.Press (Keys.Escape);
 			game.Tap (game.Entry (pause, 0));
 			Assert.False (Engine.Paused);
 			game.Frames (10);
-			Assert.True (Hero.Position.X > x);
+			Assert.True (GameFixture.Hero.Position.X > x);
 			game.Press (Keys.Escape);
 			game.Tap (game.Entry (game.Top<PauseScreen> (), 2));
 			game.WaitFor<LevelSelectScreen> ();
@@ -96,11 +91,9 @@ namespace Tests
 			Assert.Contains ("TalvivikAgent: logEvent Death", output);
 			Assert.Equal (1, Settings.SessionData.Deaths);
 			Assert.Equal (1, Settings.GetLevelDeathCount ("R:1"));
-			game.WaitFor<PixelStage> ();
-			game.Frames (40);
-			game.Press (Keys.Z);
+			game.TapToStart ();
 			game.JumpToTheExit ();
-			Assert.Equal (1, Hero.DeathsThisStage);
+			Assert.Equal (1, GameFixture.Hero.DeathsThisStage);
 			Assert.Equal (1, Settings.TotalDeaths);
 		}
 
@@ -119,17 +112,14 @@ namespace Tests
 			Settings.SessionData.Deaths = 9;
 			Settings.LastAdShown = DateTime.MinValue;
 			Settings.DisableAdsCount = 1;
-			game.Frames (40);
-			game.Press (Keys.Z);
+			game.TapToStart ();
 			game.WaitFor<DeathScreen> ();
 			Assert.Equal (0, Settings.DisableAdsCount);
-			game.WaitFor<PixelStage> ();
 
 			Device.TalvivikSdk.NoFill = true;
 			try {
 				Settings.SessionData.Deaths = 14;
-				game.Frames (40);
-				game.Press (Keys.Z);
+				game.TapToStart ();
 				game.WaitFor<DeathAdScreen> ();
 				var text = (string []) GameFixture.Field (game.Top<DeathAdScreen> (), "_text");
 				Assert.True (game.RunUntil (() => text [0] == "Lucky you! No ad found."));
@@ -144,16 +134,15 @@ namespace Tests
 		{
 			Settings.SkippedLevelPrompt = false;
 			game.Play (1);
-			Hero.DeathsThisStage = 9;
+			GameFixture.Hero.DeathsThisStage = 9;
 			game.WaitFor<DeathScreen> ();
 			game.WaitFor<SkipScreen> ();
 			Assert.True (Settings.SkippedLevelPrompt);
 			Assert.True (Engine.Paused);
 			game.Tap (game.Entry (game.Top<SkipScreen> (), 0));
 			Assert.False (Engine.Paused);
-			Hero.DeathsThisStage = 9;
-			game.Frames (40);
-			game.Press (Keys.Z);
+			GameFixture.Hero.DeathsThisStage = 9;
+			game.TapToStart ();
 			game.WaitFor<DeathScreen> ();
 			game.WaitFor<PixelStage> ();
 			game.Frames (5);
@@ -179,7 +168,7 @@ namespace Tests
 			Assert.Contains ("SHOW_LEADERBOARD YOUR_PLAY_GAMES_ID_Cw", output);
 			game.Tap (game.Entry (popup, 0));
 			game.WaitFor<PixelStage> ();
-			Assert.Equal ("R:1", Level);
+			Assert.Equal ("R:1", GameFixture.Level);
 		}
 
 		[Fact]
@@ -255,9 +244,7 @@ namespace Tests
 			game.Frames (70);
 			Assert.False (SuperPixelQuest.SuperPixelQuest.AchievementUnlocked);
 			Settings.TotalDeaths = 10000;
-			game.WaitFor<PixelStage> ();
-			game.Frames (40);
-			game.Press (Keys.Z);
+			game.TapToStart ();
 			output = TalvivikTests.Output (() => game.WaitFor<DeathScreen> ());
 			Assert.Contains ("Play Games: unlock achievement YOUR_PLAY_GAMES_ID_Cg", output);
 			Assert.DoesNotContain ("YOUR_PLAY_GAMES_ID_BA", output);
@@ -276,8 +263,6 @@ namespace Tests
 			game.Home ();
 			Settings.WorldRComplete = Settings.WorldGComplete = Settings.WorldBComplete = true;
 		}
-
-		static IPlayer Hero => Engine.Players.CurrentPlayer;
 
 		[Fact]
 		public void APixelPatrolsItsPatternAlongItsPath ()
@@ -311,9 +296,9 @@ namespace Tests
 			game.Play (1, 1);
 			var smart = game.Objects<SmartPixel> ().Single ();
 			Assert.True (game.RunUntil (() => smart.Velocity != Vector2.Zero, 150));
-			Assert.True (smart.Velocity.X < 0 && Hero.Position.X < smart.Position.X);
+			Assert.True (smart.Velocity.X < 0 && GameFixture.Hero.Position.X < smart.Position.X);
 			Assert.True (game.RunUntil (() => smart.Velocity.X > 0, 150));
-			Assert.True (Hero.Position.X > smart.Position.X);
+			Assert.True (GameFixture.Hero.Position.X > smart.Position.X);
 		}
 
 		[Fact]
@@ -323,7 +308,7 @@ namespace Tests
 			var bullets = (IList) GameFixture.Field (game.Objects<ShooteyPixel> ().Single (), "_bullets");
 			Assert.True (game.RunUntil (() => bullets.Count == 1, 120));
 			var first = (DrawableStageActor) bullets [0];
-			Assert.True (first.Velocity.X > 0 && first.Position.X < Hero.Position.X + 40);
+			Assert.True (first.Velocity.X > 0 && first.Position.X < GameFixture.Hero.Position.X + 40);
 			Assert.True (game.RunUntil (() => !bullets.Contains (first), 120));
 			Assert.Null (game.Top<DeathScreen> ());
 			game.WaitFor<DeathScreen> ();
@@ -334,12 +319,12 @@ namespace Tests
 		{
 			game.Play (2, 1);
 			var fally = game.Objects<FallyBlock> ().Single ();
-			Assert.True (game.RunUntil (() => Hero.Position.X > 320));
+			Assert.True (game.RunUntil (() => GameFixture.Hero.Position.X > 320));
 			game.Frames (40);
 			Assert.Equal (288, fally.Position.Y);
 			Assert.True (game.RunUntil (() => fally.Position.Y > 288, 20));
-			Assert.True (game.RunUntil (() => Hero.Position.X >= 500));
-			Assert.Equal (272, Hero.Position.Y);
+			Assert.True (game.RunUntil (() => GameFixture.Hero.Position.X >= 500));
+			Assert.Equal (272, GameFixture.Hero.Position.Y);
 			game.WaitFor<DeathScreen> ();
 		}
 
@@ -347,8 +332,8 @@ namespace Tests
 		public void APowerSourceTurnsTheHeroAndItsFourthTouchCompletesTheLevel ()
 		{
 			game.Play (1, 2);
-			Assert.True (game.RunUntil (() => Hero.Velocity.X < 0));
-			Assert.InRange (Hero.Position.X, 300, 344);
+			Assert.True (game.RunUntil (() => GameFixture.Hero.Velocity.X < 0));
+			Assert.InRange (GameFixture.Hero.Position.X, 300, 344);
 			game.WaitFor<LevelCompleteScreen> ();
 			Assert.True (Settings.GetCompleted ("B:1"));
 		}
@@ -358,9 +343,9 @@ namespace Tests
 		{
 			game.Play (3, 3);
 			var source = game.Objects<FinalPowerSource> ().Single ();
-			Assert.True (game.RunUntil (() => Hero.Position.X > 400));
-			Assert.True (Hero.Velocity.X > 0);
-			Assert.Equal (1, typeof (PowerSource).GetField ("_powerStatus", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue (source));
+			Assert.True (game.RunUntil (() => GameFixture.Hero.Position.X > 400));
+			Assert.True (GameFixture.Hero.Velocity.X > 0);
+			Assert.Equal (1, GameFixture.Field (source, "_powerStatus"));
 		}
 
 		[Fact]
@@ -371,17 +356,13 @@ namespace Tests
 			game.Frames (1);
 			game.Tap (game.Entry (game.Top<TrialsIntroDialog> (), 0));
 			game.Tap (game.Entry (game.Top<TrialsSelectScreen> (), 0));
-			game.WaitFor<PixelStage> ();
-			game.Frames (40);
-			game.Press (Keys.Z);
+			game.TapToStart ();
 			game.WaitFor<DeathScreen> ();
 			Assert.True (Settings.TrialsTimers.ContainsKey ("TRIALS:0"));
-			game.WaitFor<PixelStage> ();
-			game.Frames (40);
-			game.Press (Keys.Z);
+			game.TapToStart ();
 			var output = TalvivikTests.Output (game.JumpToTheExit);
 			var time = Settings.TrialsTime ["TRIALS:0"];
-			Assert.Equal (((Player) Hero).StageTimer.ElapsedMilliseconds, time);
+			Assert.Equal (((Player) GameFixture.Hero).StageTimer.ElapsedMilliseconds, time);
 			Assert.Equal (0, Settings.TrialsCompleted ["TRIALS:0"]);
 			Assert.Contains ("TalvivikAgent: logEvent Trial_Completed {Name=0, Deaths=1, Completed=0, Challenged=False}", output);
 			Assert.Contains ("Play Games: submit score 1 to YOUR_PLAY_GAMES_ID_EQ", output);
@@ -390,7 +371,7 @@ namespace Tests
 
 			game.Tap (game.Entry (game.Top<LevelCompleteScreen> (), 0));
 			game.WaitFor<PixelStage> ();
-			Assert.Equal ("TRIALS:0", Engine.StoryEvents.CurrentAct.Name + ":" + Engine.StoryEvents.CurrentEvent.Name);
+			Assert.Equal ("TRIALS:0", GameFixture.Level);
 			game.Press (Keys.Escape);
 			game.Tap (game.Entry (game.Top<PauseScreen> (), 2));
 			game.WaitFor<TrialsSelectScreen> ();
