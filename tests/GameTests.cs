@@ -212,19 +212,21 @@ namespace Tests
 		[Fact]
 		public void ACanceledSignInIsSavedAndNotAskedAgain ()
 		{
-			var client = SuperPixelQuest.SuperPixelQuest.GooglePlayClient;
-			client.Disconnect ();
 			Android.Gms.Common.Apis.GoogleApiClient.SignIn = "cancel";
-			var output = TalvivikTests.Output (() => {
-				ActivityLauncher.Resume (game.Activity);
-				ActivityLauncher.Resume (game.Activity);
-			});
-			Assert.Single (System.Text.RegularExpressions.Regex.Matches (output, "sign-in canceled"));
+			game.Relaunch ();
+			var first = game.Log + TalvivikTests.Output (() => game.Frames (1));
+			Assert.Contains ("Not connected!", first);
+			Assert.Single (System.Text.RegularExpressions.Regex.Matches (first, "sign-in canceled"));
 			Assert.True (Settings.DisableGooglePlay);
-			Assert.False (client.IsConnected);
+			game.Relaunch ();
+			var second = game.Log + TalvivikTests.Output (() => game.Frames (1));
+			Assert.DoesNotContain ("Not connected!", second);
+			Assert.DoesNotContain ("sign-in", second);
+			Assert.True (Settings.DisableGooglePlay);
+			Assert.False (SuperPixelQuest.SuperPixelQuest.GooglePlayClient.IsConnected);
 			Android.Gms.Common.Apis.GoogleApiClient.SignIn = null;
 			Settings.DisableGooglePlay = false;
-			client.Connect ();
+			SuperPixelQuest.SuperPixelQuest.GooglePlayClient.Connect ();
 		}
 
 		[Fact]

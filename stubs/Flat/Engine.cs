@@ -93,6 +93,8 @@ namespace Flat
 
 		protected override void Update (GameTime gameTime)
 		{
+			// Answers of activities opened for a result reach the game's activity between frames.
+			Android.App.ActivityLauncher.Answer ();
 			Input.Update (IsActive);
 			Screens.Update (gameTime);
 			base.Update (gameTime);

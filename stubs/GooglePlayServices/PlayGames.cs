@@ -23,7 +23,10 @@ namespace Android.Gms.Common
 
 		public bool HasResolution => true;
 
-		/// <summary>The sign-in screen: its answer is the PLAYGAMES_SIGNIN setting.</summary>
+		/// <summary>
+		/// The sign-in screen: its answer is the PLAYGAMES_SIGNIN setting, given back to the activity
+		/// once the game's loop runs, as Android does when the screen closes.
+		/// </summary>
 		public void StartResolutionForResult (Activity activity, int requestCode)
 		{
 			var ok = Apis.GoogleApiClient.SignIn == "ok";

@@ -89,7 +89,26 @@ namespace Android.App
 		public static void Resume (Activity activity) => activity.OnResume ();
 		public static void Pause (Activity activity) => activity.OnPause ();
 		public static void Stop (Activity activity) => activity.OnStop ();
-		public static void Result (Activity activity, int requestCode, Result result) => activity.OnActivityResult (requestCode, result, null);
+
+		static readonly System.Collections.Generic.Queue<Action> answers = new System.Collections.Generic.Queue<Action> ();
+
+		/// <summary>
+		/// The answer of an activity opened for a result comes back as on Android: not inside the
+		/// call that opened it, but from the game's loop (Answer), which pauses this activity, gives
+		/// it the result and resumes it.
+		/// </summary>
+		public static void Result (Activity activity, int requestCode, Result result) => answers.Enqueue (() => {
+			Pause (activity);
+			activity.OnActivityResult (requestCode, result, null);
+			Resume (activity);
+		});
+
+		/// <summary>Called by the game's loop each frame: gives back the answers that came since the last one.</summary>
+		public static void Answer ()
+		{
+			while (answers.Count > 0)
+				answers.Dequeue () ();
+		}
 	}
 }
 
