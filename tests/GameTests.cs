@@ -281,6 +281,7 @@ namespace Tests
 			Assert.Contains ("TalvivikAgent: onStartSession", game.Log);
 			Assert.True (SuperPixelQuest.SuperPixelQuest.GooglePlayClient.IsConnected);
 			Assert.Equal (15f, Settings.Speed);
+			Assert.NotEqual (Guid.Empty, Settings.SessionData.SessionId);
 			Assert.Equal (new [] { "BackgroundScreen", "RainEffectScreen", "MainMenuScreen" }, Engine.Screens.GetScreens ().Select (s => s.GetType ().Name));
 		}
 

@@ -204,7 +204,8 @@ namespace Tests
 		{
 			Settings.WorldBComplete = true;
 			game.Play (4, 3);
-			game.JumpToTheExit ();
+			GameFixture.Hero.DeathsThisStage = 1;
+			Assert.Contains ("Play Games: submit score 1 to YOUR_PLAY_GAMES_ID_EA", TalvivikTests.Output (game.JumpToTheExit));
 			Assert.True (Settings.WorldAComplete);
 			game.Tap (game.Entry (game.Top<LevelCompleteScreen> (), 0));
 			game.WaitFor<FinalChoiceScreen> ();
@@ -216,6 +217,7 @@ namespace Tests
 				return game.Top<StoryTextScreen> () != null;
 			}, 300));
 			Assert.Equal ("TRIALS", Engine.StoryEvents.CurrentAct.Name);
+			Assert.Contains ("Play Games: submit score 1 to YOUR_PLAY_GAMES_ID_EA", TalvivikTests.Output (Settings.Load));
 		}
 
 		[Fact]
@@ -299,6 +301,10 @@ namespace Tests
 			Assert.True (smart.Velocity.X < 0 && GameFixture.Hero.Position.X < smart.Position.X);
 			Assert.True (game.RunUntil (() => smart.Velocity.X > 0, 150));
 			Assert.True (GameFixture.Hero.Position.X > smart.Position.X);
+			smart.Position = GameFixture.Hero.Position + new Vector2 (0, 19);
+			game.Frames (1);
+			Assert.True (game.RunUntil (() => smart.Velocity != Vector2.Zero, 20));
+			Assert.True (smart.Velocity.Y < 0);
 		}
 
 		[Fact]
@@ -310,6 +316,7 @@ namespace Tests
 			var first = (DrawableStageActor) bullets [0];
 			Assert.True (first.Velocity.X > 0 && first.Position.X < GameFixture.Hero.Position.X + 40);
 			Assert.True (game.RunUntil (() => !bullets.Contains (first), 120));
+			Assert.DoesNotContain (((IEnumerable) GameFixture.Field (Engine.Physics, "bodies")).Cast<object> (), b => b.GetType ().GetField ("Actor").GetValue (b) == first);
 			Assert.Null (game.Top<DeathScreen> ());
 			game.WaitFor<DeathScreen> ();
 		}
@@ -377,6 +384,12 @@ namespace Tests
 			game.WaitFor<TrialsSelectScreen> ();
 			game.Frames (2);
 			Assert.Null (game.Top<TrialsIntroDialog> ());
+
+			Settings.CompletedLevels = 50;
+			game.Tap (game.Entry (game.Top<TrialsSelectScreen> (), 12));
+			game.TapToStart ();
+			output = TalvivikTests.Output (() => game.WaitFor<LevelCompleteScreen> ());
+			Assert.Contains ("Play Games: submit score " + Settings.TrialsTime ["TRIALS:12"] + " to YOUR_PLAY_GAMES_ID_Ng", output);
 
 			Settings.UploadLaterScore = true;
 			Settings.AppLaunches = 1;

@@ -61,7 +61,7 @@ namespace SuperPixelQuest
             { "trial_11_combined", "YOUR_PLAY_GAMES_ID_Mw" },
             { "trial_12_deaths", "YOUR_PLAY_GAMES_ID_NA" },
             { "trial_12_time", "YOUR_PLAY_GAMES_ID_NQ" },
-            { "trial_12_combined", "YOUR_PLAY_GAMES_ID_NQ" },
+            { "trial_12_combined", "YOUR_PLAY_GAMES_ID_Ng" },
             { "trial_13_deaths", "YOUR_PLAY_GAMES_ID_Nw" },
             { "trial_13_time", "YOUR_PLAY_GAMES_ID_OA" },
             { "trial_13_combined", "YOUR_PLAY_GAMES_ID_OQ" },
@@ -127,11 +127,11 @@ namespace SuperPixelQuest
             if (SuperPixelQuest.GooglePlayClient.IsConnected) {
                 // World "0" reads "0:4" as its starting value and the other worlds read their "B"
                 // level. That key is read without a Completed check, so it must exist in
-                // LevelDeaths.
+                // LevelDeaths, and the loop skips it so it is not counted twice.
                 String levelKey = worldName == "0" ? worldName + ":4" : worldName + ":B";
                 int totalDeaths = Settings.LevelDeaths[levelKey];
                 for (int i = 0; i < 15; i++) {
-                    if( Settings.Completed.ContainsKey(worldName+":"+i) && Settings.Completed[worldName+":"+i] ) {
+                    if( worldName+":"+i != levelKey && Settings.Completed.ContainsKey(worldName+":"+i) && Settings.Completed[worldName+":"+i] ) {
                         totalDeaths += Settings.LevelDeaths[worldName+":"+i];
                     }
                 }
@@ -164,8 +164,10 @@ namespace SuperPixelQuest
             UploadOverallScore();
             foreach (String worldName in new string[]{ "R", "G", "B", "0" })
             {
-                // World scores are sent only for worlds whose ":B" key is marked completed.
-                if ( Settings.Completed.ContainsKey( String.Format("{0}:B", worldName ) ) && Settings.Completed[String.Format("{0}:B", worldName)])
+                // World scores are sent only for worlds whose last level (":B", or "0:4" for world
+                // "0") is marked completed.
+                String lastLevel = String.Format(worldName == "0" ? "{0}:4" : "{0}:B", worldName);
+                if ( Settings.Completed.ContainsKey( lastLevel ) && Settings.Completed[lastLevel])
                 {
                     UploadWorldCompleteScores( worldName );
                 }

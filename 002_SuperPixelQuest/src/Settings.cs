@@ -82,7 +82,7 @@ namespace SuperPixelQuest
             _storage = IsolatedStorageFile.GetUserStoreForApplication();
             // The current session always starts fresh. Earlier sessions come from the
             // "sessiondata" file into OldSessionData.
-            SessionData = new SessionData() { SessionId = new Guid(), SessionStartTime = DateTime.Now, Deaths = 0, SessionStopTime = DateTime.MaxValue, IsTrialMode = false };
+            SessionData = new SessionData() { SessionId = Guid.NewGuid(), SessionStartTime = DateTime.Now, Deaths = 0, SessionStopTime = DateTime.MaxValue, IsTrialMode = false };
             if (_storage.FileExists("version"))
             {
                 using (BinaryReader reader = new BinaryReader(new IsolatedStorageFileStream("version", FileMode.Open, _storage)))

@@ -47,10 +47,9 @@ namespace SuperPixelQuest
 			var destroys = new List<BulletPixel>();
 			foreach( var b in _bullets )
 			{
+				b.Update( gameTime );
 				if( b.IsDestroyed )
 					destroys.Add( b );
-				else
-					b.Update( gameTime );
 			}
 			foreach( var d in destroys )
 				_bullets.Remove( d );

@@ -96,7 +96,7 @@ namespace SuperPixelQuest
                 directionY = playerPosition.Y > Position.Y ? 1f : -1f;
                 directionX = 0f;
             }
-            else if (near && averageY <= 0f && playerPosition.Y > Position.Y || averageY >= 0f && playerPosition.Y < Position.Y)
+            else if (near && (averageY <= 0f && playerPosition.Y > Position.Y || averageY >= 0f && playerPosition.Y < Position.Y))
             {
                 directionX = playerPosition.X > Position.X ? 1f : -1f;
                 directionY = 0f;

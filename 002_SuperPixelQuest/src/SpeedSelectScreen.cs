@@ -53,9 +53,7 @@ namespace SuperPixelQuest
 			// Draw each menu entry in turn.
             foreach (MainMenuEntry menuEntry in _entries)
             {
-                // No entry is ever drawn as highlighted, even though Up and Down change
-                // _selectedEntry.
-                bool isSelected = false;
+                bool isSelected = (menuEntry == _entries[_selectedEntry]);
                 menuEntry.Draw(gameTime, isSelected, TransitionAlpha);
             }
 		}

@@ -105,8 +105,8 @@ namespace SuperPixelQuest
             var checkLevel = !Settings.GetCompleted(levelNameKey) || levelNameKey.StartsWith("T");
 
             // At 50 completed levels no further deaths, completions or world counters are
-            // recorded, though the world-end checks below still run.
-            if (checkLevel && Settings.CompletedLevels < 50)
+            // recorded for levels other than trials, though the world-end checks below still run.
+            if (checkLevel && (Settings.CompletedLevels < 50 || levelNameKey.StartsWith("T")))
             {
                 Settings.SetLevelDeathCount(levelNameKey, points);
 
