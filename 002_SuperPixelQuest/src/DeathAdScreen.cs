@@ -198,7 +198,7 @@ namespace SuperPixelQuest
                 _text[0] = "Ads disabled for";
                 _text[1] = "100 deaths!";
             }
-            else if (_adShown && _rewardedAd && !_rewardEarned)
+            else if (_adShown && _rewardedAd && !_rewardEarned && _rewardEarnedStart == System.TimeSpan.MinValue)
             {
                 _rewardEarnedStart = gameTime.TotalGameTime;
 

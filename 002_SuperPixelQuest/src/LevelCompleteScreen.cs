@@ -73,9 +73,9 @@ namespace SuperPixelQuest
 				Vector2 combinedTimePos = new Vector2 (timePos.X, timePos.Y + _font.LineSpacing - 5);
 
 				int backDrop = 25;
-				// Backdrop width is the larger of the time line's X position and the title width,
-				// with a 25 pixel margin on each side. It fills the full screen height.
-				float backDropWidth = Math.Max (timePos.X, titleSize.X);
+				// Backdrop width is the larger of the time and combined lines' widths and the title
+				// width, with a 25 pixel margin on each side. It fills the full screen height.
+				float backDropWidth = Math.Max (Math.Max (_font.MeasureString (currentTimeText).X, _font.MeasureString (combinedTimeText).X), titleSize.X);
 				float backDropHeight = Engine.ScreenHeight;
 
                 Rectangle r = new Rectangle((int)titlePos.X - backDrop, 0, (int)backDropWidth + (backDrop * 2), (int)backDropHeight);

@@ -376,9 +376,10 @@ namespace SuperPixelQuest
 				return;
 
 			// Wall contact wins over ground contact, so a tap in a corner wall-jumps.
-			if( _leftHandOnWall > 0 || _rightHandOnWall > 0 || ( _onWallQueued != TimeSpan.Zero && gameTime.TotalGameTime - _onWallQueued <= TimeSpan.FromMilliseconds(JumpQueueLength)))
+			// The grace windows after leaving a wall or the ground hold only until a jump is made.
+			if( _leftHandOnWall > 0 || _rightHandOnWall > 0 || ( !IsJumping && _onWallQueued != TimeSpan.Zero && gameTime.TotalGameTime - _onWallQueued <= TimeSpan.FromMilliseconds(JumpQueueLength)))
 				WallJump();
-			else if( _feetOnGround > 0 || ( _onGroundQueued != TimeSpan.Zero && gameTime.TotalGameTime - _onGroundQueued <= TimeSpan.FromMilliseconds( JumpQueueLength ) ) )
+			else if( _feetOnGround > 0 || ( !IsJumping && _onGroundQueued != TimeSpan.Zero && gameTime.TotalGameTime - _onGroundQueued <= TimeSpan.FromMilliseconds( JumpQueueLength ) ) )
 				Jump();
 			else
 			{

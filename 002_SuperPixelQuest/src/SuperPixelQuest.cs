@@ -359,9 +359,8 @@ namespace SuperPixelQuest
             {
                 Engine.ScreenWidth = 480;
 
-                // Uses width/height, not height/width, so on a portrait viewport the height comes
-                // out smaller than 480.
-                Engine.ScreenHeight = (int)System.Math.Ceiling(Engine.ScreenWidth * (screenWidth / screenHeight));
+                // Portrait: the height is scaled by height/width, so it comes out at 480 or more.
+                Engine.ScreenHeight = (int)System.Math.Ceiling(Engine.ScreenWidth * (screenHeight / screenWidth));
             }
 
             Engine.DeviceManager.PreferredBackBufferHeight = (int)screenHeight;

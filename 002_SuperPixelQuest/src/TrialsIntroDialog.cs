@@ -38,14 +38,11 @@ namespace SuperPixelQuest
             var line2Size = _font.MeasureString(line2);
             var line2Position = new Vector2(Engine.ScreenWidth / 2f - line2Size.X / 2, _title.LineSpacing);
             var line3 = "Deaths reset after";
-            // Sizes are taken from the previous line's string, so each line is centred by that
-            // text's width rather than its own.
-            var line3Size = _font.MeasureString(line2);
+            var line3Size = _font.MeasureString(line3);
             var line3Position = new Vector2(Engine.ScreenWidth / 2f - line3Size.X / 2, _title.LineSpacing + _font.LineSpacing);
             var line4 = "5 minutes.";
-            var line4Size = _font.MeasureString(line3);
-            // The fourth line is one more font line-spacing lower, but it is drawn at line 3's X
-            // position.
+            var line4Size = _font.MeasureString(line4);
+            // The fourth line is one more font line-spacing lower.
             var line4Position = new Vector2(Engine.ScreenWidth / 2f - line4Size.X / 2, _title.LineSpacing + _font.LineSpacing * 2);
 
             var offset = 0;
@@ -67,7 +64,7 @@ namespace SuperPixelQuest
             Engine.SpriteBatch.DrawString(_title, line1, new Vector2(line1Position.X, 5), Color.White);
             Engine.SpriteBatch.DrawString(_font, line2, new Vector2(line2Position.X, line2Position.Y), Color.White);
             Engine.SpriteBatch.DrawString(_font, line3, new Vector2(line3Position.X, line3Position.Y), Color.White);
-            Engine.SpriteBatch.DrawString(_font, line4, new Vector2(line3Position.X, line4Position.Y), Color.White);
+            Engine.SpriteBatch.DrawString(_font, line4, new Vector2(line4Position.X, line4Position.Y), Color.White);
 
             foreach (var entry in _entries)
                 entry.Draw(gameTime, entry == _entries[_selectedEntry], TransitionAlpha);
@@ -95,9 +92,7 @@ namespace SuperPixelQuest
             _blank = Engine.Content.Load<Texture2D>("Graphics/blank");
 
             var screenSize = new Vector2(Engine.ScreenWidth, Engine.ScreenHeight);
-            // This centres on the width of the literal "continue", not on the localised
-            // "Menu_Continue" text that is actually shown.
-            var playSize = _font.MeasureString("continue");
+            var playSize = _font.MeasureString(Engine.ResourcesManager.GetString("Menu_Continue"));
             var playPosition = new Vector2(Engine.ScreenWidth / 2f - playSize.X / 2, Engine.ScreenHeight / 2f - screenSize.Y / 2 + 200);
             var nextMenuEntry = new MainMenuEntry(Engine.ResourcesManager.GetString("Menu_Continue"), _font, () =>
             {

@@ -182,7 +182,7 @@ namespace SuperPixelQuest
 
                 // Minutes left of a 5 minute timer; it goes negative once more than 5 minutes have
                 // passed.
-                secs = (timer - endTime.Minutes);
+                secs = (timer - (int)endTime.TotalMinutes);
 
                 // Maps 0..5 minutes left to sprites 0..10, e.g. 2 minutes left gives (2/5)*10 = 4.
                 minutes = (secs / 5f) * 10;

@@ -152,7 +152,8 @@ namespace SuperPixelQuest
                 if (Accepted != null)
                     Accepted.Invoke(this, new EventArgs());
                 Engine.Screens.RemoveScreen(this);
-                Engine.Sounds.Get("Select").Play();
+                if (!Settings.AreEffectsMuted)
+                    Engine.Sounds.Get("Select").Play();
             }
 
             PlayerIndex playerIndex;
@@ -160,7 +161,8 @@ namespace SuperPixelQuest
             if (input.IsNewKeyPress(Keys.Escape) || Engine.Input.IsNewButtonPress(Buttons.B, PlayerIndex.One, out playerIndex))
             {
                 Engine.Screens.RemoveScreen(this);
-                Engine.Sounds.Get("Select").Play();
+                if (!Settings.AreEffectsMuted)
+                    Engine.Sounds.Get("Select").Play();
             }
 
         }
