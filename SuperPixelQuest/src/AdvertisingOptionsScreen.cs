@@ -35,20 +35,20 @@ namespace SuperPixelQuest
                 return;
 
             var offset = 0;
-            var minimum = 25;
-            var minimumBottom = 0;
+            var padLeftRight = 25;
+            var padTopBot = 0;
 
             // The panel width comes from a fixed string, not from the entry texts, so longer entry
             // labels can overflow the panel.
             var width = _font.MeasureString("Permanently disable").X;
             float height = Engine.ScreenHeight - offset;
 
-            // Since height equals the screen height while offset is 0, center.Y works out to 0 and
+            // Since height equals the screen height while offset is 0, boxPos.Y works out to 0 and
             // the panel runs from top to bottom.
-            var center = new Vector2(Engine.ScreenWidth / 2f - width / 2, Engine.ScreenHeight / 2f - height / 2);
-            var blankPosition = new Rectangle((int)center.X - minimum, (int)center.Y, (int)width + minimum * 2, (int)height + minimumBottom * 2);
+            var boxPos = new Vector2(Engine.ScreenWidth / 2f - width / 2, Engine.ScreenHeight / 2f - height / 2);
+            var boxRect = new Rectangle((int)boxPos.X - padLeftRight, (int)boxPos.Y, (int)width + padLeftRight * 2, (int)height + padTopBot * 2);
 
-            Engine.SpriteBatch.Draw(_blank, blankPosition, _darkGrey);
+            Engine.SpriteBatch.Draw(_blank, boxRect, _darkGrey);
 
             // Only the entry at _selectedEntry is drawn highlighted. That index is never changed
             // here, so the first entry always shows as selected.

@@ -49,8 +49,8 @@ namespace SuperPixelQuest
             var line3Position = new Vector2(Engine.ScreenWidth / 2f - line3Size.X / 2, _title.LineSpacing + _font.LineSpacing);
 
             var offset = 0;
-            var minimum = 25;
-            var minimumBottom = 0;
+            var padLeftRight = 25;
+            var padTopBot = 0;
 
             // The panel is sized to the title line alone, plus 25 pixels of margin on each side.
             // Wider body text in another font could spill past the panel edges.
@@ -58,10 +58,10 @@ namespace SuperPixelQuest
             var width = size.X;
             float height = Engine.ScreenHeight - offset;
 
-            var center = new Vector2(Engine.ScreenWidth / 2f - width / 2, Engine.ScreenHeight / 2f - height / 2);
-            var blankPosition = new Rectangle((int)center.X - minimum, (int)center.Y, (int)width + minimum * 2, (int)height + minimumBottom * 2);
+            var boxPos = new Vector2(Engine.ScreenWidth / 2f - width / 2, Engine.ScreenHeight / 2f - height / 2);
+            var boxRect = new Rectangle((int)boxPos.X - padLeftRight, (int)boxPos.Y, (int)width + padLeftRight * 2, (int)height + padTopBot * 2);
 
-            Engine.SpriteBatch.Draw(_blank, blankPosition, _darkGrey);
+            Engine.SpriteBatch.Draw(_blank, boxRect, _darkGrey);
             Engine.SpriteBatch.DrawString(_title, line1, new Vector2(line1Position.X, 5), Color.White);
             Engine.SpriteBatch.DrawString(_font, line2, new Vector2(line2Position.X, line2Position.Y), Color.White);
             Engine.SpriteBatch.DrawString(_font, line3, new Vector2(line3Position.X, line3Position.Y), Color.White);

@@ -59,14 +59,14 @@ namespace SuperPixelQuest
 			// Panel width follows the longer body line, padded by 10 pixels each side, and spans
 			// the full screen height.
 			Vector2 size4 = _font.MeasureString (text2);
-			int padif = 10, padup = 0;
+			int padLeftRight = 10, padTopBot = 0;
 			float width = size4.X, height = Engine.ScreenHeight;
 			Vector2 pos = new Vector2 (Engine.ScreenWidth / 2 - width / 2,
 				Engine.ScreenHeight / 2 - height / 2);
-			Rectangle pop = new Rectangle ((int)(pos.X - padif), (int)pos.Y,
-				                (int)width + (padif * 2), (int)height + (padup * 2));
+			Rectangle boxRect = new Rectangle ((int)(pos.X - padLeftRight), (int)pos.Y,
+				                (int)width + (padLeftRight * 2), (int)height + (padTopBot * 2));
 
-			Engine.SpriteBatch.Draw (_blank, pop, _darkGrey);
+			Engine.SpriteBatch.Draw (_blank, boxRect, _darkGrey);
 
 			Engine.SpriteBatch.DrawString (_title, title, 
 				new Vector2 (left.X, 5), Color.White);

@@ -211,14 +211,13 @@ namespace SuperPixelQuest
 
             // Draw the box
             Vector2 size = _font.MeasureString( Engine.ResourcesManager.GetString( "Menu_Achievements" ) );
-            int padTopBot = 25;
-            int padLeftRight = 0;
+            int padLeftRight = 25;
+            int padTopBot = 0;
             float boxWidth = size.X;
             float boxHeight = Engine.ScreenHeight;
             Vector2 boxPos = new Vector2( Engine.ScreenWidth / 2.0f - boxWidth / 2, Engine.ScreenHeight / 2.0f - boxHeight / 2 );
-            // padTopBot widens the box sideways and padLeftRight adds to its height, the reverse
-            // of their names; with padTopBot 25 the box is the label width plus 50.
-            var boxRect = new Rectangle( (int) boxPos.X - padTopBot, (int) boxPos.Y, (int) boxWidth + ( padTopBot * 2 ), (int) boxHeight + ( padLeftRight * 2 ) );
+            // With padLeftRight 25 the box is the label width plus 50.
+            var boxRect = new Rectangle( (int) boxPos.X - padLeftRight, (int) boxPos.Y, (int) boxWidth + ( padLeftRight * 2 ), (int) boxHeight + ( padTopBot * 2 ) );
             Engine.SpriteBatch.Draw( _blank, boxRect, _darkGrey );
 
             Engine.SpriteBatch.DrawString( _titleFont, Engine.ResourcesManager.GetString( "Menu_Title" ), titlePos, Color.White );

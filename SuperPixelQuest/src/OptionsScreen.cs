@@ -174,13 +174,13 @@ namespace SuperPixelQuest
         {
             base.Draw( gameTime );
 
-            int padTopBot = 25;
-            int padLeftRight = 15;
+            int padLeftRight = 25;
+            int padTopBot = 15;
             Vector2 size = _font.MeasureString( "Secret Identity" );
             float boxWidth = size.X;
             float boxHeight = Engine.ScreenHeight;
             Vector2 boxPos = new Vector2( Engine.ScreenWidth / 2.0f - boxWidth / 2, Engine.ScreenHeight / 2.0f - boxHeight / 2 );
-            var newRec = new Rectangle( (int) boxPos.X - padTopBot, (int) boxPos.Y - padLeftRight, (int) boxWidth + ( padTopBot * 2 ), (int) boxHeight + ( padLeftRight * 2 ) );
+            var newRec = new Rectangle( (int) boxPos.X - padLeftRight, (int) boxPos.Y - padTopBot, (int) boxWidth + ( padLeftRight * 2 ), (int) boxHeight + ( padTopBot * 2 ) );
             Engine.SpriteBatch.Draw( _blank, newRec, _darkGrey );
 
             Vector2 titleSize = _font.MeasureString( Engine.ResourcesManager.GetString( "Menu_Options" ) );
@@ -207,18 +207,18 @@ namespace SuperPixelQuest
             var sizeO = _font.MeasureString( on );
             // Labels are right-aligned inside the box; the +10 pushes them slightly past the inner
             // padding.
-            Vector2 posO = new Vector2( ( newRec.X + newRec.Width ) - sizeO.X - padTopBot + 10, boxPos.Y );
+            Vector2 posO = new Vector2( ( newRec.X + newRec.Width ) - sizeO.X - padLeftRight + 10, boxPos.Y );
             Engine.SpriteBatch.DrawString( _font, on, posO, Color.White );
 
             on = Settings.AreEffectsMuted ? "Off" : "On";
             sizeO = _font.MeasureString( on );
-            posO = new Vector2( ( newRec.X + newRec.Width ) - sizeO.X - padTopBot + 10, boxPos.Y + _font.LineSpacing );
+            posO = new Vector2( ( newRec.X + newRec.Width ) - sizeO.X - padLeftRight + 10, boxPos.Y + _font.LineSpacing );
             Engine.SpriteBatch.DrawString( _font, on, posO, Color.White );
 
             on = Settings.DisableTapToStart ? "Off" : "On";
             sizeO = _font.MeasureString( on );
             // Only the first three rows carry a label; Reset Game and Back get none.
-            posO = new Vector2( ( newRec.X + newRec.Width ) - sizeO.X - padTopBot + 10, boxPos.Y + _font.LineSpacing * 2 );
+            posO = new Vector2( ( newRec.X + newRec.Width ) - sizeO.X - padLeftRight + 10, boxPos.Y + _font.LineSpacing * 2 );
             Engine.SpriteBatch.DrawString( _font, on, posO, Color.White );
         }
     }

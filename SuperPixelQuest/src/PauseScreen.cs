@@ -60,12 +60,12 @@ namespace SuperPixelQuest
             // An extra "G" widens the box a little past the title so the text does not touch its
             // edges.
             Vector2 size2 = _title.MeasureString( Engine.ResourcesManager.GetString( "Menu_Paused" ) + "G" );
-            int padTopBot = 25;
-            int padLeftRight = 0;
+            int padLeftRight = 25;
+            int padTopBot = 0;
             float boxWidth = size2.X;
             float boxHeight = Engine.ScreenHeight;
             Vector2 boxPos = new Vector2( Engine.ScreenWidth / 2.0f - boxWidth / 2, Engine.ScreenHeight / 2.0f - boxHeight / 2 );
-            var boxRect = new Rectangle( (int) boxPos.X - padTopBot, (int) boxPos.Y, (int) boxWidth + ( padTopBot * 2 ), (int) boxHeight + ( padLeftRight * 2 ) );
+            var boxRect = new Rectangle( (int) boxPos.X - padLeftRight, (int) boxPos.Y, (int) boxWidth + ( padLeftRight * 2 ), (int) boxHeight + ( padTopBot * 2 ) );
             Engine.SpriteBatch.Draw( _blank, boxRect, _darkGrey );
             Engine.SpriteBatch.DrawString( _title, name, new Vector2( titlePos.X, 5 ), Color.White );
 

@@ -46,8 +46,8 @@ namespace SuperPixelQuest
             var line4Position = new Vector2(Engine.ScreenWidth / 2f - line4Size.X / 2, _title.LineSpacing + _font.LineSpacing * 2);
 
             var offset = 0;
-            var minimum = 25;
-            var minimumBottom = 0;
+            var padLeftRight = 25;
+            var padTopBot = 0;
 
             // The panel width is measured by drawing line 2's text in the title font. It is
             // therefore wider than line 2 as actually drawn in the menu font.
@@ -57,10 +57,10 @@ namespace SuperPixelQuest
 
             // When height equals the screen height, this Y is 0, so the panel covers the full
             // screen height.
-            var center = new Vector2(Engine.ScreenWidth / 2f - width / 2, Engine.ScreenHeight / 2f - height / 2);
-            var blankPosition = new Rectangle((int)center.X - minimum, (int)center.Y, (int)width + minimum * 2, (int)height + minimumBottom * 2);
+            var boxPos = new Vector2(Engine.ScreenWidth / 2f - width / 2, Engine.ScreenHeight / 2f - height / 2);
+            var boxRect = new Rectangle((int)boxPos.X - padLeftRight, (int)boxPos.Y, (int)width + padLeftRight * 2, (int)height + padTopBot * 2);
 
-            Engine.SpriteBatch.Draw(_blank, blankPosition, _darkGrey);
+            Engine.SpriteBatch.Draw(_blank, boxRect, _darkGrey);
             Engine.SpriteBatch.DrawString(_title, line1, new Vector2(line1Position.X, 5), Color.White);
             Engine.SpriteBatch.DrawString(_font, line2, new Vector2(line2Position.X, line2Position.Y), Color.White);
             Engine.SpriteBatch.DrawString(_font, line3, new Vector2(line3Position.X, line3Position.Y), Color.White);

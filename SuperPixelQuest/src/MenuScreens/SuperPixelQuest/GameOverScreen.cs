@@ -54,15 +54,15 @@ namespace SuperPixelQuest.MenuScreens.SuperPixelQuest
 
 			Vector2 size4 = _title.MeasureString (title);
 			// The panel is as wide as the title plus 25 pixels each side and as tall as the
-			// screen; padup stays 0, so height adds nothing.
-			int padif = 25, padup = 0;
+			// screen; padTopBot stays 0, so height adds nothing.
+			int padLeftRight = 25, padTopBot = 0;
 			float width = size4.X, height = Engine.ScreenHeight;
 			Vector2 pos = new Vector2 (Engine.ScreenWidth / 2 - width / 2,
 				            Engine.ScreenHeight / 2 - height / 2);
-			Rectangle pop = new Rectangle ((int)(pos.X - padif), (int)pos.Y,
-				                (int)width + (padif * 2), (int)height + (padup * 2));
+			Rectangle boxRect = new Rectangle ((int)(pos.X - padLeftRight), (int)pos.Y,
+				                (int)width + (padLeftRight * 2), (int)height + (padTopBot * 2));
 					
-			Engine.SpriteBatch.Draw (_blank, pop, _darkGrey);
+			Engine.SpriteBatch.Draw (_blank, boxRect, _darkGrey);
 
 			Engine.SpriteBatch.DrawString (_title, title, 
 				new Vector2 (left.X, 5), Color.White);
