@@ -66,8 +66,8 @@ namespace SuperPixelQuest
             _menuFont = FontTransporter.Load(Engine.Content, "Fonts/Menu");
             _achievementFont = FontTransporter.Load(Engine.Content, "Fonts/Achievement");
 
-            Vector2 temp = _menuFont.MeasureString(Engine.ResourcesManager.GetString("Menu_Back"));
-            Vector2 position = new Vector2(Engine.ScreenWidth - (temp.X + 5), Engine.ScreenHeight - (_menuFont.LineSpacing - 5));
+            Vector2 backSize = _menuFont.MeasureString(Engine.ResourcesManager.GetString("Menu_Back"));
+            Vector2 position = new Vector2(Engine.ScreenWidth - (backSize.X + 5), Engine.ScreenHeight - (_menuFont.LineSpacing - 5));
             // Each entry is placed at the position passed by ref; the three buttons sit along the
             // bottom, right aligned, left of Back.
             _backEntry = new MainMenuEntry(Engine.ResourcesManager.GetString("Menu_Back"), _menuFont, () => { Engine.Screens.RemoveScreen(this); }, Engine.Sounds.Get("Select"), ref position);
@@ -77,14 +77,14 @@ namespace SuperPixelQuest
 
             Vector2 nextPosition = _menuFont.MeasureString("next");
             Vector2 prevPosition = _menuFont.MeasureString("prev");
-            position = new Vector2(Engine.ScreenWidth - (temp.X + 5) - (prevPosition.X) - nextPosition.X - 125, Engine.ScreenHeight - (_menuFont.LineSpacing - 5));
+            position = new Vector2(Engine.ScreenWidth - (backSize.X + 5) - (prevPosition.X) - nextPosition.X - 125, Engine.ScreenHeight - (_menuFont.LineSpacing - 5));
             _previousEntry = new MainMenuEntry("PREV", _menuFont, () =>
             {
                 _currentPage = Math.Max(_currentPage - 1, 0);
             }, Engine.Sounds.Get("Select"), ref position);
             _entries.Add(_previousEntry);
 
-            position = new Vector2(Engine.ScreenWidth - (temp.X + 5) - nextPosition.X - 50, Engine.ScreenHeight - (_menuFont.LineSpacing - 5));
+            position = new Vector2(Engine.ScreenWidth - (backSize.X + 5) - nextPosition.X - 50, Engine.ScreenHeight - (_menuFont.LineSpacing - 5));
             _nextEntry = new MainMenuEntry("NEXT", _menuFont, () =>
             {
                 // Clamped to the achievement count, not to the page count; Update turns NEXT off

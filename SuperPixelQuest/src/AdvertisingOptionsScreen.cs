@@ -77,22 +77,22 @@ namespace SuperPixelQuest
             _blank = Engine.Content.Load<Texture2D>("Graphics/blank");
 
             var screenSize = new Vector2(Engine.ScreenWidth, Engine.ScreenHeight);
-            var playSize = _font.MeasureString("Watch a video");
-            var playPosition = new Vector2(Engine.ScreenWidth / 2f - playSize.X / 2, Engine.ScreenHeight / 2f - screenSize.Y / 2 + 50);
-            // Both entries get the same playPosition by ref. Their vertical spacing therefore
+            var labelSize = _font.MeasureString("Watch a video");
+            var entryPos = new Vector2(Engine.ScreenWidth / 2f - labelSize.X / 2, Engine.ScreenHeight / 2f - screenSize.Y / 2 + 50);
+            // Both entries get the same entryPos by ref. Their vertical spacing therefore
             // depends on MainMenuEntry advancing that value.
-            var nextMenuEntry = new MainMenuEntry("Watch a video", _font, () =>
+            var videoEntry = new MainMenuEntry("Watch a video", _font, () =>
             {
                 // This adds the ad screen on top but leaves this popup in place, so it is shown
                 // again after the ad screen is removed.
                 Engine.Screens.AddScreen(new DeathAdScreen(true));
-            }, Engine.Sounds.Get("Select"), ref playPosition);
-            this._entries.Add(nextMenuEntry);
-            MainMenuEntry nextMenuEntry2 = new MainMenuEntry("Cancel", _font, () =>
+            }, Engine.Sounds.Get("Select"), ref entryPos);
+            this._entries.Add(videoEntry);
+            MainMenuEntry cancelEntry = new MainMenuEntry("Cancel", _font, () =>
             {
                 Engine.Screens.RemoveScreen(this);
-            }, Engine.Sounds.Get("Select"), ref playPosition);
-            this._entries.Add(nextMenuEntry2);
+            }, Engine.Sounds.Get("Select"), ref entryPos);
+            this._entries.Add(cancelEntry);
         }
     }
 }

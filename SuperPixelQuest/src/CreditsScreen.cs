@@ -80,14 +80,14 @@ namespace SuperPixelQuest
                 Engine.SpriteBatch.DrawString(_titleFont, text, titlePosition, titleColor);
             }
             // Pushes the plain lines below the title lines by the full title block height.
-            int titleOffsetX = _importantText.Length * _titleFont.LineSpacing;
+            int titleOffsetY = _importantText.Length * _titleFont.LineSpacing;
 
             for (int i = 0; i < _text.Length; ++i)
             {
                 string text = _text[i];
                 Vector2 size = _font.MeasureString(text);
                 Vector2 position = (screen - size) / 2;
-                position = new Vector2(position.X, 10 + _font.LineSpacing * i + titleOffsetX);
+                position = new Vector2(position.X, 10 + _font.LineSpacing * i + titleOffsetY);
                 Color colour = new Color(255, 255, 255, (int)TransitionAlpha);
                 Engine.SpriteBatch.DrawString(_font, text, position, colour);
             }
@@ -108,9 +108,9 @@ namespace SuperPixelQuest
             _titleFont = FontTransporter.Load(Engine.Content, "Fonts/Menu");
             _font = FontTransporter.Load(Engine.Content, "Fonts/Leaderboard");
 
-            Vector2 temp = _titleFont.MeasureString(Engine.ResourcesManager.GetString("Menu_Back"));
+            Vector2 backSize = _titleFont.MeasureString(Engine.ResourcesManager.GetString("Menu_Back"));
             // Placed at the bottom right, using the title font for both its size and its spacing.
-            Vector2 position = new Vector2(Engine.ScreenWidth - (temp.X + 5), Engine.ScreenHeight - (_titleFont.LineSpacing - 10));
+            Vector2 position = new Vector2(Engine.ScreenWidth - (backSize.X + 5), Engine.ScreenHeight - (_titleFont.LineSpacing - 10));
             _backEntry = new MainMenuEntry(Engine.ResourcesManager.GetString("Menu_Back"), _titleFont, () =>
             {
                 Engine.Screens.RemoveScreen(this);

@@ -133,10 +133,10 @@ namespace SuperPixelQuest
         {
             base.LoadContent();
 
-            var displayText = "Death Ad";
+            var adSpaceName = "Death Ad";
             if (_rewardedAd)
             {
-                displayText = "Rewarded Ad";
+                adSpaceName = "Rewarded Ad";
             }
 
             _texture = Engine.Content.Load<Texture2D>("Graphics/blank");
@@ -144,9 +144,9 @@ namespace SuperPixelQuest
             _font = FontTransporter.Load(Engine.Content, "Fonts/Menu");
 
             // The space name must match the one used in Update, or the fetched ad is never shown.
-            if (!TalvivikAds.IsAdReady(displayText))
+            if (!TalvivikAds.IsAdReady(adSpaceName))
             {
-                TalvivikAds.FetchAd(Game.Activity, displayText, _adLayout, TalvivikAdSize.Fullscreen);
+                TalvivikAds.FetchAd(Game.Activity, adSpaceName, _adLayout, TalvivikAdSize.Fullscreen);
             }
             // Game sound is paused while the ad screen is open.
             Engine.Sounds.Pause();
@@ -174,10 +174,10 @@ namespace SuperPixelQuest
 
             var cannotShowAd = false;
 
-            string displayText = "Death Ad";
+            string adSpaceName = "Death Ad";
             if (_rewardedAd)
             {
-                displayText = "Rewarded Ad";
+                adSpaceName = "Rewarded Ad";
             }
 
             if (_start == TimeSpan.MinValue)
@@ -241,9 +241,9 @@ namespace SuperPixelQuest
 
 
             // Checked every frame until the ad shows or the wait runs out.
-            if (_done && !_adShown && !cannotShowAd && TalvivikAds.IsAdReady(displayText))
+            if (_done && !_adShown && !cannotShowAd && TalvivikAds.IsAdReady(adSpaceName))
             {
-                TalvivikAds.DisplayAd(Game.Activity, displayText, _adLayout);
+                TalvivikAds.DisplayAd(Game.Activity, adSpaceName, _adLayout);
             }
         }
     }

@@ -94,11 +94,11 @@ namespace SuperPixelQuest
             var screenSize = new Vector2(Engine.ScreenWidth, Engine.ScreenHeight);
             // This measures the "Menu_World" string, yet the entry shows "Menu_Resume". Horizontal
             // centring therefore matches only when the two have similar widths.
-            var playSize = _font.MeasureString(Engine.ResourcesManager.GetString("Menu_World"));
+            var labelSize = _font.MeasureString(Engine.ResourcesManager.GetString("Menu_World"));
             // The screen-height terms cancel out, so the entries start at an absolute Y of 200,
             // below the three text lines.
-            var playPosition = new Vector2(Engine.ScreenWidth / 2f - playSize.X / 2, Engine.ScreenHeight / 2f - screenSize.Y / 2 + 200);
-            var nextMenuEntry = new MainMenuEntry(Engine.ResourcesManager.GetString("Menu_Resume"), _font, () =>
+            var entryPos = new Vector2(Engine.ScreenWidth / 2f - labelSize.X / 2, Engine.ScreenHeight / 2f - screenSize.Y / 2 + 200);
+            var resumeEntry = new MainMenuEntry(Engine.ResourcesManager.GetString("Menu_Resume"), _font, () =>
             {
                 // The screen is removed before Accepted fires, so subscribers see it already gone
                 // from the screen manager.
@@ -107,16 +107,16 @@ namespace SuperPixelQuest
                 if (Accepted != null)
                     Accepted(this, new EventArgs());
 
-            }, Engine.Sounds.Get("Select"), ref playPosition);
-            this._entries.Add(nextMenuEntry);
+            }, Engine.Sounds.Get("Select"), ref entryPos);
+            this._entries.Add(resumeEntry);
 
-            var nextMenuEntry2 = new MainMenuEntry(Engine.ResourcesManager.GetString("Menu_Options"), _font, () =>
+            var optionsEntry = new MainMenuEntry(Engine.ResourcesManager.GetString("Menu_Options"), _font, () =>
             {
                 // The options screen is stacked over this popup, and the popup stays open
                 // underneath it.
                 Engine.Screens.AddScreen(new OptionsScreen(true));
-            }, Engine.Sounds.Get("Select"), ref playPosition);
-            this._entries.Add(nextMenuEntry2);
+            }, Engine.Sounds.Get("Select"), ref entryPos);
+            this._entries.Add(optionsEntry);
         }
     }
 }

@@ -23,7 +23,7 @@ namespace SuperPixelQuest
     {
         protected IMapObject _objectData;
 
-        protected AnimatedTexture t;
+        protected AnimatedTexture _texture;
 
         public Exit(IMapObject objectData, ContentManager loader)
             : base(true) {
@@ -41,8 +41,8 @@ namespace SuperPixelQuest
                 true,
                 false);
 
-            this.t = new AnimatedTexture(string.Concat(objectData.Texture, "@4x"), 256, 256, 0.2f, true);
-            this.t.LoadContent(loader);
+            this._texture = new AnimatedTexture(string.Concat(objectData.Texture, "@4x"), 256, 256, 0.2f, true);
+            this._texture.LoadContent(loader);
 
             Engine.Sounds.Add(new SimpleSoundEffect("exit"), "exit");
 
@@ -56,13 +56,13 @@ namespace SuperPixelQuest
             // rectangle, not the 256x256 frame.
             if (Engine.Cameras.ActiveCamera.IsObjectInView(this)) {
                 Engine.SpriteBatch.Draw(
-                    this.t.BaseTexture,
+                    this._texture.BaseTexture,
                     new Rectangle(
                         (int)this.Position.X,
                         (int)this.Position.Y,
                         this._objectData.Rectangle.Width,
                         this._objectData.Rectangle.Height),
-                    this.t.Source,
+                    this._texture.Source,
                     Color.White);
             }
         }
@@ -91,10 +91,10 @@ namespace SuperPixelQuest
                 // Total deaths are those from this attempt plus those already stored for the
                 // stage.
                 int deaths = p.DeathsThisStage + p.ExistingDeathsThisStage;
-                Int64 speed = p.StageTimer.ElapsedMilliseconds;
+                Int64 time = p.StageTimer.ElapsedMilliseconds;
 
                 // Score is keyed by act and event name, with deaths and elapsed milliseconds.
-                SuperPixelQuest.AddScore(act, eventName, deaths, speed);
+                SuperPixelQuest.AddScore(act, eventName, deaths, time);
 
                 LevelCompleteScreen screen = new LevelCompleteScreen();
                 // The next stage, or the unlock screen, starts only when the completion screen is
@@ -110,19 +110,19 @@ namespace SuperPixelQuest
         public override void Update(GameTime gameTime) {
             base.Update(gameTime);
 
-            this.t.Update(gameTime);
+            this._texture.Update(gameTime);
         }
 
         /// <summary>
         /// Chooses what follows the completion screen. Event "13" is the last before a boss fight.
         /// </summary>
         private void LevelComplete(object sender, EventArgs e) {
-            bool hasBoss = false;
+            bool bossLocked = false;
 
             string act = Engine.StoryEvents.CurrentAct.Name,
                      eventName = Engine.StoryEvents.CurrentEvent.Name;
 
-            // Any other act name leaves hasBoss false and goes straight to the next stage.
+            // Any other act name leaves bossLocked false and goes straight to the next stage.
             if (eventName == "13" && act != null) {
                 // If the next event is the boss fight, only start the boss fight if the user has
                 // unlocked it (by completing 10 levels/world), otherwise go to the unlock boss screen
@@ -131,18 +131,18 @@ namespace SuperPixelQuest
                         // With fewer than 10 completed levels in this world, the unlock screen is
                         // shown instead of the next stage. For example, 9 completed shows
                         // UnlockBossScreen and 10 starts the boss.
-                        if (Settings.WorldRCompletedLevels < 10) hasBoss = true;
+                        if (Settings.WorldRCompletedLevels < 10) bossLocked = true;
                         break;
                     case "G":
-                        if (Settings.WorldGCompletedLevels < 10) hasBoss = true;
+                        if (Settings.WorldGCompletedLevels < 10) bossLocked = true;
                         break;
                     case "B":
-                        if (Settings.WorldBCompletedLevels < 10) hasBoss = true;
+                        if (Settings.WorldBCompletedLevels < 10) bossLocked = true;
                         break;
                 }
             }
 
-            if (!hasBoss) {
+            if (!bossLocked) {
                 Engine.StoryEvents.StartNextStage();
             }
             else {

@@ -122,13 +122,13 @@ namespace SuperPixelQuest
 			_font = FontTransporter.Load(Engine.Content, "Fonts/Menu");
 			_title = FontTransporter.Load(Engine.Content, "Fonts/Title");
 			_blank = Engine.Content.Load<Texture2D> ("Graphics/blank");
-			Vector2 size = new Vector2 (Engine.ScreenWidth, Engine.ScreenHeight);
+			Vector2 screenSize = new Vector2 (Engine.ScreenWidth, Engine.ScreenHeight);
 			// Both entries are centred on the width of the longer label; pos is passed by ref, so
 			// each MainMenuEntry can move it before the next entry uses it.
-			Vector2 size3 = _font.MeasureString ("I'm too scared");
-			Vector2 pos = new Vector2 (Engine.ScreenWidth / 2 - size3.X / 2,
-				Engine.ScreenHeight / 2 - size.Y / 2 + 200);
-			MainMenuEntry newGameEntry = new MainMenuEntry ("No problem", _font, 
+			Vector2 labelSize = _font.MeasureString ("I'm too scared");
+			Vector2 pos = new Vector2 (Engine.ScreenWidth / 2 - labelSize.X / 2,
+				Engine.ScreenHeight / 2 - screenSize.Y / 2 + 200);
+			MainMenuEntry noProblemEntry = new MainMenuEntry ("No problem", _font, 
 				delegate {
 					Engine.Screens.RemoveScreen(this);
 					if(Accepted != null)
@@ -136,8 +136,8 @@ namespace SuperPixelQuest
 				}, 
 				Engine.Sounds.Get ("Select"), 
 				ref pos);
-			_entries.Add (newGameEntry);
-			MainMenuEntry imToo = new MainMenuEntry ("I'm too scared", _font, 
+			_entries.Add (noProblemEntry);
+			MainMenuEntry tooScaredEntry = new MainMenuEntry ("I'm too scared", _font, 
 				delegate {
 					Engine.Screens.RemoveScreen(this);
 					if(Accepted != null)
@@ -145,7 +145,7 @@ namespace SuperPixelQuest
 				},
 				Engine.Sounds.Get ("Select"), 
 				ref pos);
-			_entries.Add (imToo);
+			_entries.Add (tooScaredEntry);
 		}
 	}
 }

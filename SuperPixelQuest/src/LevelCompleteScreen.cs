@@ -207,23 +207,23 @@ namespace SuperPixelQuest
 			// it at the top instead.
 			Vector2 titlePos = (screenSize - titleSize) / 2;
 
-            string findOut = String.Format("Deaths: {0}", ((Player)Engine.Players.CurrentPlayer).DeathsThisStage);
-            Vector2 findOutSize = _font.MeasureString(findOut);
-			Vector2 findOutPos = new Vector2(titlePos.X, titlePos.Y + findOutSize.Y + 5);
+            string deathsText = String.Format("Deaths: {0}", ((Player)Engine.Players.CurrentPlayer).DeathsThisStage);
+            Vector2 deathsSize = _font.MeasureString(deathsText);
+			Vector2 deathsPos = new Vector2(titlePos.X, titlePos.Y + deathsSize.Y + 5);
 
 			int backDrop = 15;
-			float backDropWidth = Math.Max (findOutSize.X, titleSize.X);
+			float backDropWidth = Math.Max (deathsSize.X, titleSize.X);
 			float backDropHeight = Engine.ScreenHeight;
 
 			Rectangle r = new Rectangle((int)titlePos.X - backDrop, 0, (int)backDropWidth + (backDrop * 2), (int)backDropHeight);
 
 			// This default places "NEXT" and is used only in the non-trials branch. The trials
 			// branch overwrites it straight away.
-			Vector2 retrySelectPos = new Vector2(findOutPos.X + r.Width - 125, Engine.ScreenHeight - 50);
+			Vector2 entryPos = new Vector2(deathsPos.X + r.Width - 125, Engine.ScreenHeight - 50);
 
             if (((StoryEvent) Engine.StoryEvents.CurrentAct).Name == "TRIALS")
             {
-				retrySelectPos = new Vector2(findOutPos.X + (225), Engine.ScreenHeight - 50);
+				entryPos = new Vector2(deathsPos.X + (225), Engine.ScreenHeight - 50);
 
                 MainMenuEntry retry = new MainMenuEntry("RETRY", _font, delegate()
                 {
@@ -231,11 +231,11 @@ namespace SuperPixelQuest
                     Engine.StoryEvents.RestartEvent(typeof(TextLoadingScreen), PlayerIndex.One);
 
                     ExitScreen();
-                }, Engine.Sounds.Get("Select"), ref retrySelectPos);
+                }, Engine.Sounds.Get("Select"), ref entryPos);
 
                 _entries.Add(retry);
 
-				retrySelectPos = new Vector2(findOutPos.X + 5, Engine.ScreenHeight - 50);
+				entryPos = new Vector2(deathsPos.X + 5, Engine.ScreenHeight - 50);
 
 				MainMenuEntry menu = new MainMenuEntry(Engine.ResourcesManager.GetString("Menu_Exit"), _font, delegate()
                 {
@@ -247,7 +247,7 @@ namespace SuperPixelQuest
                     }
 
 					Engine.Screens.Load(null, typeof(TextLoadingScreen), new BackgroundScreen("MainMenu"), new RainEffectScreen(new Color(255,231,145)), new MainMenuScreen(), new TrialsSelectScreen());
-				}, Engine.Sounds.Get("Select"), ref retrySelectPos);
+				}, Engine.Sounds.Get("Select"), ref entryPos);
 
 				_entries.Add(menu);
             }
@@ -262,11 +262,11 @@ namespace SuperPixelQuest
 						Accepted(this, new EventArgs());
 
 					ExitScreen();
-                }, Engine.Sounds.Get("Select"), ref retrySelectPos);
+                }, Engine.Sounds.Get("Select"), ref entryPos);
 
                 _entries.Add(nextMenuEntry);
 
-				retrySelectPos = new Vector2(findOutPos.X + 5, Engine.ScreenHeight - 50);
+				entryPos = new Vector2(deathsPos.X + 5, Engine.ScreenHeight - 50);
 
 				MainMenuEntry menu = new MainMenuEntry(Engine.ResourcesManager.GetString("Menu_Exit"), _font, delegate()
 				{
@@ -279,13 +279,13 @@ namespace SuperPixelQuest
 					// The act name is read inside the delegate, so it is the act current at the
 					// time of the tap.
 					Engine.Screens.Load(null, typeof(TextLoadingScreen), new BackgroundScreen("MainMenu"), new RainEffectScreen(new Color(255,231,145)), new MainMenuScreen(), new WorldSelectScreen(), new LevelSelectScreen(((StoryEvent)Engine.StoryEvents.CurrentAct).Name));
-				}, Engine.Sounds.Get("Select"), ref retrySelectPos);
+				}, Engine.Sounds.Get("Select"), ref entryPos);
 
 				_entries.Add(menu);
             }
 
             // Twitter icon.
-            retrySelectPos = new Vector2(10, Engine.ScreenHeight - _font.LineSpacing - 100);
+            entryPos = new Vector2(10, Engine.ScreenHeight - _font.LineSpacing - 100);
             MainMenuEntry twitterIcon = new MainMenuEntry(_twitterLogo, delegate()
             {
 				Intent sendIntent = new Intent ("android.intent.action.VIEW");
@@ -307,12 +307,12 @@ namespace SuperPixelQuest
 				// intent opens the tweet page in whatever app handles the link.
 				sendIntent.SetData (Android.Net.Uri.Parse ("https://twitter.com/intent/tweet?source=webclient&text=" + Android.Net.Uri.Encode (buildString)));
 				Game.Activity.StartActivity (sendIntent);
-			}, Engine.Sounds.Get("Select"), ref retrySelectPos);
+			}, Engine.Sounds.Get("Select"), ref entryPos);
 
             _entries.Add(twitterIcon);
 
             // Leaderboard icon.
-            retrySelectPos = new Vector2(10, Engine.ScreenHeight - _font.LineSpacing - 35);
+            entryPos = new Vector2(10, Engine.ScreenHeight - _font.LineSpacing - 35);
 			MainMenuEntry leaderboardEntry = new MainMenuEntry(_leaderboardLogo, delegate()
             {
 				if (((StoryEvent) Engine.StoryEvents.CurrentAct).Name == "TRIALS") {
@@ -323,7 +323,7 @@ namespace SuperPixelQuest
 				} else {
 					Leaderboard.ShowLeaderboard ("world_" + ((StoryEvent) Engine.StoryEvents.CurrentAct).Name.ToLower() + "_deaths");
 				}
-			}, Engine.Sounds.Get("Select"), ref retrySelectPos);
+			}, Engine.Sounds.Get("Select"), ref entryPos);
 
 			_entries.Add (leaderboardEntry);
         }

@@ -62,12 +62,12 @@ namespace SuperPixelQuest
             }
 
             Vector2 screenSize = new Vector2(Engine.ScreenWidth, Engine.ScreenHeight);
-			Vector2 x = _smallFont.MeasureString(stageCompletes);
-			Vector2 xPos = (screenSize - x) / 2;
+			Vector2 textSize = _smallFont.MeasureString(stageCompletes);
+			Vector2 textPos = (screenSize - textSize) / 2;
 
             Engine.SpriteBatch.DrawString(_smallFont, 
                 stageCompletes, 
-                new Vector2(xPos.X, Engine.ScreenHeight - (_smallFont.LineSpacing + 5)), 
+                new Vector2(textPos.X, Engine.ScreenHeight - (_smallFont.LineSpacing + 5)), 
                 Color.White);
         }
 
@@ -204,10 +204,10 @@ namespace SuperPixelQuest
                 }
             }
 
-            Vector2 backPos = _font.MeasureString (Engine.ResourcesManager.GetString ("Menu_Back"));
+            Vector2 backSize = _font.MeasureString (Engine.ResourcesManager.GetString ("Menu_Back"));
             // Back button placed near the bottom-right corner, with its X set by the measured
             // width of the label.
-            Vector2 pos = new Vector2 (Engine.ScreenWidth - (backPos.X + 5), Engine.ScreenHeight - (_font.LineSpacing - 10));
+            Vector2 pos = new Vector2 (Engine.ScreenWidth - (backSize.X + 5), Engine.ScreenHeight - (_font.LineSpacing - 10));
             _entries.Add(new MainMenuEntry(Engine.ResourcesManager.GetString("Menu_Back"), _font,
                 delegate { Engine.Screens.RemoveScreen(this); },
                             Engine.Sounds.Get("Select"), ref pos));

@@ -127,13 +127,13 @@ namespace SuperPixelQuest
 
             // Position the menu entries relative to the screen
             // width and height set in Constants
-            Vector2 ratio = new Vector2( Engine.ScreenWidth, Engine.ScreenHeight );
+            Vector2 screenSize = new Vector2( Engine.ScreenWidth, Engine.ScreenHeight );
 
             Vector2 worldSize = _font.MeasureString( Engine.ResourcesManager.GetString( "Menu_World" ) );
 
-            // ratio.Y equals the screen height, so the entries start 75 px from the top, centred
+            // The screen height terms cancel, so the entries start 75 px from the top, centred
             // on the width of the World label.
-            Vector2 posMove = new Vector2( Engine.ScreenWidth / 2.0f - worldSize.X / 2, Engine.ScreenHeight / 2.0f - ratio.Y / 2f + 75 );
+            Vector2 posMove = new Vector2( Engine.ScreenWidth / 2.0f - worldSize.X / 2, Engine.ScreenHeight / 2.0f - screenSize.Y / 2f + 75 );
 
             MainMenuEntry resume = new MainMenuEntry( Engine.ResourcesManager.GetString( "Menu_Resume" ), _font, () =>
                 {

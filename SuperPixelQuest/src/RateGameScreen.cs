@@ -47,7 +47,7 @@ namespace SuperPixelQuest
 
 			// Anchors the 64x64 image at its top-left corner, 70 pixels in from the bottom-right
 			// edge, which leaves a 6 pixel margin on each side.
-			Vector2 center = new Vector2(Engine.ScreenWidth - 70, Engine.ScreenHeight - 70);
+			Vector2 bitlessPosition = new Vector2(Engine.ScreenWidth - 70, Engine.ScreenHeight - 70);
 			
 			string text = "Rate this cool game?";
 			Vector2 textSize = _font.MeasureString(text);
@@ -66,7 +66,7 @@ namespace SuperPixelQuest
 			
 			Engine.SpriteBatch.DrawString(_font, text, textPos, Color.White);
 			Engine.SpriteBatch.DrawString(_font, text2, textPos2, Color.White);
-			Engine.SpriteBatch.Draw(_bitlessTexture, new Rectangle((int)center.X, (int)center.Y, 64, 64), Color.White);
+			Engine.SpriteBatch.Draw(_bitlessTexture, new Rectangle((int)bitlessPosition.X, (int)bitlessPosition.Y, 64, 64), Color.White);
 			
 			// Draw each menu entry in turn.
             foreach (MainMenuEntry menuEntry in _entries)

@@ -159,10 +159,10 @@ namespace SuperPixelQuest
 			_blank = Engine.Content.Load<Texture2D>("Graphics/blank");
 			
 			Vector2 fullScreen = new Vector2(Engine.ScreenWidth, Engine.ScreenHeight);
-			Vector2 offsetHeight = _font.MeasureString("I'm sure");
+			Vector2 labelSize = _font.MeasureString("I'm sure");
 			// The ScreenHeight terms cancel out, so the entries start at a fixed y of 200 whatever
 			// the screen height. For example, on a 480-high screen: 240 - 240 + 200 = 200.
-			Vector2 pos = new Vector2(Engine.ScreenWidth / 2.0f - offsetHeight.X / 2.0f, Engine.ScreenHeight / 2.0f - fullScreen.Y / 2.0f + 200);
+			Vector2 pos = new Vector2(Engine.ScreenWidth / 2.0f - labelSize.X / 2.0f, Engine.ScreenHeight / 2.0f - fullScreen.Y / 2.0f + 200);
 			
 			// Both entries remove the popup first and then report the answer, the same order as
 			// Back.

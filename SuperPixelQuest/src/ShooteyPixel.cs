@@ -132,14 +132,14 @@ namespace SuperPixelQuest
 			if( Math.Abs(a) < 0.000001)
 				return Vector2.Zero;
 
-			var disc = -b / ( 2 * a );
+			var center = -b / ( 2 * a );
 
 
 			// A negative discriminant gives NaN here, which the checks below reject.
-			var other = (float)Math.Sqrt((double)(b*b-4*a*c))/(2*a);
+			var offset = (float)Math.Sqrt((double)(b*b-4*a*c))/(2*a);
 
-			var t1 = disc - other;
-			var t2 = disc + other;
+			var t1 = center - offset;
+			var t2 = center + offset;
 
 			float t;
 			if( t1 > t2 && t2 > 0 && !float.IsNaN(t2))

@@ -152,19 +152,19 @@ namespace SuperPixelQuest
 			Vector2 fullScreen = new Vector2(Engine.ScreenWidth, Engine.ScreenHeight);
 			// The x offset is based on the width of the World label, so both labels share that
 			// left edge.
-			Vector2 offsetHeight = _font.MeasureString(Engine.ResourcesManager.GetString("Menu_World"));
+			Vector2 labelSize = _font.MeasureString(Engine.ResourcesManager.GetString("Menu_World"));
 			// The screen height terms cancel, leaving the entries at a fixed y of 200.
-			Vector2 pos = new Vector2(Engine.ScreenWidth / 2.0f - offsetHeight.X / 2.0f, Engine.ScreenHeight / 2.0f - fullScreen.Y / 2.0f + 200);
+			Vector2 pos = new Vector2(Engine.ScreenWidth / 2.0f - labelSize.X / 2.0f, Engine.ScreenHeight / 2.0f - fullScreen.Y / 2.0f + 200);
 
-			MainMenuEntry yesEntry = new MainMenuEntry(Engine.ResourcesManager.GetString("Menu_Resume"), _font, delegate {
+			MainMenuEntry resumeEntry = new MainMenuEntry(Engine.ResourcesManager.GetString("Menu_Resume"), _font, delegate {
 				Engine.Screens.RemoveScreen(this);
 				if(Accepted != null) {
 					Accepted(this, new EventArgs());
 				}
 			}, Engine.Sounds.Get("Select"), ref pos);
-			_entries.Add(yesEntry);
+			_entries.Add(resumeEntry);
 			
-			MainMenuEntry noEntry = new MainMenuEntry(Engine.ResourcesManager.GetString("Menu_World"), _font, delegate {
+			MainMenuEntry worldEntry = new MainMenuEntry(Engine.ResourcesManager.GetString("Menu_World"), _font, delegate {
 				// Every screen is removed before the new stack is loaded, so this popup and the
 				// level beneath it are dropped together. Accepted is not raised on this path.
 				foreach(GameScreen screen in Engine.Screens.GetScreens())
@@ -176,7 +176,7 @@ namespace SuperPixelQuest
 			                    new RainEffectScreen(new Color(255, 231, 145)), new MainMenuScreen(), 
 				                    new WorldSelectScreen(), new LevelSelectScreen(((StoryEvent)Engine.StoryEvents.CurrentAct).Name) );
 			}, Engine.Sounds.Get("Select"), ref pos);
-			_entries.Add(noEntry);
+			_entries.Add(worldEntry);
 		}
 	}
 }

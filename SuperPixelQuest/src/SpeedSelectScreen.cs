@@ -44,9 +44,9 @@ namespace SuperPixelQuest
 			// on each side, and is centred on the screen.
 			float textWidth = textSize.X * 2;
 			float textHeight = textSize.Y * 2;
-			Vector2 fullScreenBoundset = new Vector2(Engine.ScreenWidth / 2.0f - textWidth / 2.0f, (float)Engine.ScreenHeight / 2.0f - textHeight / 2.0f);
+			Vector2 boxPos = new Vector2(Engine.ScreenWidth / 2.0f - textWidth / 2.0f, (float)Engine.ScreenHeight / 2.0f - textHeight / 2.0f);
 			
-			Rectangle largeRectangle = new Rectangle((int)fullScreenBoundset.X - (x), (int)fullScreenBoundset.Y - (y), (int)textWidth + (x*2), (int)textHeight + (y*2));
+			Rectangle largeRectangle = new Rectangle((int)boxPos.X - (x), (int)boxPos.Y - (y), (int)textWidth + (x*2), (int)textHeight + (y*2));
 			
 			Engine.SpriteBatch.Draw(_blank, largeRectangle, Color.DarkGray);
 			
@@ -141,20 +141,20 @@ namespace SuperPixelQuest
 			float textHeight = textSize.Y * 2;
 			// This must match the calculation in Draw so that the entries start at the panel's
 			// top-left corner.
-			Vector2 fullScreenBoundset = new Vector2(Engine.ScreenWidth / 2.0f - textWidth / 2.0f, (float)Engine.ScreenHeight / 2.0f - textHeight / 2.0f);
+			Vector2 boxPos = new Vector2(Engine.ScreenWidth / 2.0f - textWidth / 2.0f, (float)Engine.ScreenHeight / 2.0f - textHeight / 2.0f);
 
 			// The ref position is shared, so Easy is placed above Hard.
-			MainMenuEntry startEntry = new MainMenuEntry(Engine.ResourcesManager.GetString("Menu_Options_Difficulty_Easy"), _font, delegate {
+			MainMenuEntry easyEntry = new MainMenuEntry(Engine.ResourcesManager.GetString("Menu_Options_Difficulty_Easy"), _font, delegate {
 				Settings.Speed = 10.0f;
 				Engine.Screens.RemoveScreen(this);
-			}, Engine.Sounds.Get("Select"), ref fullScreenBoundset);
-			_entries.Add(startEntry);
+			}, Engine.Sounds.Get("Select"), ref boxPos);
+			_entries.Add(easyEntry);
 			
-			MainMenuEntry configEntry = new MainMenuEntry(Engine.ResourcesManager.GetString("Menu_Options_Difficulty_Hard"), _font, delegate {
+			MainMenuEntry hardEntry = new MainMenuEntry(Engine.ResourcesManager.GetString("Menu_Options_Difficulty_Hard"), _font, delegate {
 				Settings.Speed = 15.0f;
 				Engine.Screens.RemoveScreen(this);
-			}, Engine.Sounds.Get("Select"), ref fullScreenBoundset);
-			_entries.Add(configEntry);
+			}, Engine.Sounds.Get("Select"), ref boxPos);
+			_entries.Add(hardEntry);
 		}
 	}
 }

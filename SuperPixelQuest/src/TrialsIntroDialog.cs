@@ -92,15 +92,15 @@ namespace SuperPixelQuest
             _blank = Engine.Content.Load<Texture2D>("Graphics/blank");
 
             var screenSize = new Vector2(Engine.ScreenWidth, Engine.ScreenHeight);
-            var playSize = _font.MeasureString(Engine.ResourcesManager.GetString("Menu_Continue"));
-            var playPosition = new Vector2(Engine.ScreenWidth / 2f - playSize.X / 2, Engine.ScreenHeight / 2f - screenSize.Y / 2 + 200);
-            var nextMenuEntry = new MainMenuEntry(Engine.ResourcesManager.GetString("Menu_Continue"), _font, () =>
+            var labelSize = _font.MeasureString(Engine.ResourcesManager.GetString("Menu_Continue"));
+            var entryPos = new Vector2(Engine.ScreenWidth / 2f - labelSize.X / 2, Engine.ScreenHeight / 2f - screenSize.Y / 2 + 200);
+            var continueEntry = new MainMenuEntry(Engine.ResourcesManager.GetString("Menu_Continue"), _font, () =>
             {
                 // Continue only closes the popup and raises no event, so whatever screen lies
                 // below simply carries on.
                 Engine.Screens.RemoveScreen(this);
-            }, Engine.Sounds.Get("Select"), ref playPosition);
-            this._entries.Add(nextMenuEntry);
+            }, Engine.Sounds.Get("Select"), ref entryPos);
+            this._entries.Add(continueEntry);
         }
     }
 }

@@ -78,9 +78,9 @@ namespace SuperPixelQuest
                 Color initialColor = Color.Black;
                 Color textColor = Color.White;
 
-                foreach (var starEvent in Engine.StoryEvents.Events.GetAct(_worldName).GetEvents())
+                foreach (var storyEvent in Engine.StoryEvents.Events.GetAct(_worldName).GetEvents())
                 {
-                    var level = starEvent as GameplayStoryEvent;
+                    var level = storyEvent as GameplayStoryEvent;
 
                     if (level != null)
                     {
@@ -173,20 +173,20 @@ namespace SuperPixelQuest
             var levelName = "TRIALS:" + _text;
 
 
-            float secs, minutes;
+            float minutesLeft, spriteIndex;
             int sprite;
             if (Settings.TrialsTimers.ContainsKey(levelName))
             {
                 int timer = 5;
-                var endTime = System.DateTime.UtcNow - Settings.TrialsTimers[levelName];
+                var elapsed = System.DateTime.UtcNow - Settings.TrialsTimers[levelName];
 
                 // Minutes left of a 5 minute timer; it goes negative once more than 5 minutes have
                 // passed.
-                secs = (timer - (int)endTime.TotalMinutes);
+                minutesLeft = (timer - (int)elapsed.TotalMinutes);
 
                 // Maps 0..5 minutes left to sprites 0..10, e.g. 2 minutes left gives (2/5)*10 = 4.
-                minutes = (secs / 5f) * 10;
-                sprite = (int)minutes;
+                spriteIndex = (minutesLeft / 5f) * 10;
+                sprite = (int)spriteIndex;
 
                 // Negative indexes are clamped to the first sprite once the timer has run out.
                 sprite = sprite >= 0 ? sprite : 0;

@@ -39,10 +39,10 @@ namespace SuperPixelQuest
         {
             base.Draw(gameTime);
             Vector2 dim = new Vector2(Engine.ScreenWidth, Engine.ScreenHeight);
-            Rectangle texture = new Rectangle(0, 0, Engine.ScreenWidth, Engine.ScreenHeight);
+            Rectangle fullScreenRectangle = new Rectangle(0, 0, Engine.ScreenWidth, Engine.ScreenHeight);
             // The blank texture is stretched over the whole screen and tinted dark grey to form
             // the backdrop.
-            Engine.SpriteBatch.Draw(_texture, texture, new Color(55, 55, 55));
+            Engine.SpriteBatch.Draw(_texture, fullScreenRectangle, new Color(55, 55, 55));
 
             // Icon sits 6 pixels in from the bottom-right corner: a 64x64 square placed 70 from
             // each edge.

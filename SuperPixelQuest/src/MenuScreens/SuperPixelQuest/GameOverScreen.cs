@@ -108,13 +108,13 @@ namespace SuperPixelQuest.MenuScreens.SuperPixelQuest
 			_blank = Engine.Content.Load<Texture2D> ("Graphics/blank");
 			// The entry is centred on its own text width and placed 200 pixels below the vertical
 			// middle of the screen.
-			Vector2 size = new Vector2 (Engine.ScreenWidth, Engine.ScreenHeight);
-			Vector2 size3 = _font.MeasureString (Engine.ResourcesManager.GetString ("Menu_World"));
-			Vector2 pos = new Vector2 (Engine.ScreenWidth / 2 - size3.X / 2,
-				Engine.ScreenHeight / 2 - size.Y / 2 + 200);
+			Vector2 screenSize = new Vector2 (Engine.ScreenWidth, Engine.ScreenHeight);
+			Vector2 labelSize = _font.MeasureString (Engine.ResourcesManager.GetString ("Menu_World"));
+			Vector2 pos = new Vector2 (Engine.ScreenWidth / 2 - labelSize.X / 2,
+				Engine.ScreenHeight / 2 - screenSize.Y / 2 + 200);
 			// Progress is reset as soon as the screen loads, before the player chooses anything.
 			Settings.ResetGame ();
-			MainMenuEntry newGameEntry = new MainMenuEntry (Engine.ResourcesManager.GetString ("Menu_World"), _font, 
+			MainMenuEntry worldEntry = new MainMenuEntry (Engine.ResourcesManager.GetString ("Menu_World"), _font, 
 				delegate {
 					// Clears every screen, this popup included, before loading the menu stack
 					// through the loading screen.
@@ -131,7 +131,7 @@ namespace SuperPixelQuest.MenuScreens.SuperPixelQuest
 				}, 
 				Engine.Sounds.Get ("Select"), 
 				ref pos);
-			_entries.Add (newGameEntry);
+			_entries.Add (worldEntry);
 		}
 	}
 }
