@@ -104,7 +104,7 @@ namespace SuperPixelQuest
         public static void ShowAchievements()
         {
             if (SuperPixelQuest.GooglePlayClient.IsConnected) {
-                ((Android.App.Activity)Game.Activity).StartActivityForResult(GamesClass.Achievements.GetAchievementsIntent(SuperPixelQuest.GooglePlayClient), 0);
+                Game.Activity.StartActivityForResult(GamesClass.Achievements.GetAchievementsIntent(SuperPixelQuest.GooglePlayClient), 0);
             }
             else {
                 // When not connected this only starts a connection, so the screen does not open

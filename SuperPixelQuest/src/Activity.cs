@@ -60,11 +60,11 @@ namespace SuperPixelQuest
             var status = GooglePlayServicesUtil.IsGooglePlayServicesAvailable(this);
             switch (status)
             {
-                case (int)ConnectionResult.Success:
+                case ConnectionResult.Success:
 
                     break;
 
-                case (int)ConnectionResult.ServiceInvalid:
+                case ConnectionResult.ServiceInvalid:
 
                     break;
 

@@ -40,7 +40,7 @@ namespace SuperPixelQuest
                 // Start uses integer division but width rounds up, so stripes overlap by up to a
                 // pixel rather than leave gaps; e.g. width 802 gives starts 0,160,... and width
                 // 161.
-                _lines[i] = new Rectangle(i * (Engine.ScreenWidth / _lineCount), 0, (int)Math.Ceiling((float)Engine.ScreenWidth / (float)_lineCount), Engine.ScreenHeight);
+                _lines[i] = new Rectangle(i * (Engine.ScreenWidth / _lineCount), 0, (int)Math.Ceiling((float)Engine.ScreenWidth / _lineCount), Engine.ScreenHeight);
             }
         }
 
@@ -93,7 +93,7 @@ namespace SuperPixelQuest
                 
                 // Stripes scroll against the camera; C# % keeps the sign, so x lies in
                 // (-ScreenWidth, ScreenWidth).
-                int x = (int)Math.Floor((float)_lines[i].X - Engine.Cameras.ActiveCamera.Position.X) % Engine.ScreenWidth;
+                int x = (int)Math.Floor(_lines[i].X - Engine.Cameras.ActiveCamera.Position.X) % Engine.ScreenWidth;
 
                 if (x < 0)
                 {

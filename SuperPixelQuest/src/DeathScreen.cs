@@ -25,7 +25,7 @@ namespace SuperPixelQuest
         public DeathScreen()
         {
             var r = new Random();
-            var messageCount = 5;
+            var messageCount = DeathMessageCount;
             switch (Engine.StoryEvents.CurrentAct.Name)
             {
                 case "R":

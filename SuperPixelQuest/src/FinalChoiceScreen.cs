@@ -64,9 +64,7 @@ namespace SuperPixelQuest
 
             // The block is centred on the width of "Green" and the height of three lines, one for
             // each entry.
-            Vector2 TemporaryMeasurement = _font.MeasureString("Green");
-
-            float totalWidth = TemporaryMeasurement.X;
+            float totalWidth = _font.MeasureString("Green").X;
             float totalHeight = _font.LineSpacing * 3;
 
             Vector2 position = new Vector2((Engine.ScreenWidth / 2f) - (totalWidth / 2), (Engine.ScreenHeight / 2f) - (totalHeight / 2));

@@ -58,9 +58,8 @@ namespace SuperPixelQuest
 			var vec2 = new Vector2 (Engine.ScreenWidth / 2 - size2.X / 2, _title.LineSpacing + _font.LineSpacing);
 			// Panel width follows the longer body line, padded by 10 pixels each side, and spans
 			// the full screen height.
-			Vector2 size4 = _font.MeasureString (text2);
 			int padLeftRight = 10, padTopBot = 0;
-			float width = size4.X, height = Engine.ScreenHeight;
+			float width = size2.X, height = Engine.ScreenHeight;
 			Vector2 pos = new Vector2 (Engine.ScreenWidth / 2 - width / 2,
 				Engine.ScreenHeight / 2 - height / 2);
 			Rectangle boxRect = new Rectangle ((int)(pos.X - padLeftRight), (int)pos.Y,

@@ -82,7 +82,7 @@ namespace SuperPixelQuest
         protected override void OnBeginContact(GameTime gameTime, Flat.Physics.ContactPoint cp) {
             if (cp.Object is PlayerObject) {
                 // A player who is already dead is not killed a second time.
-                if (!((Player)Engine.Players.CurrentPlayer).Dead) {
+                if (!Engine.Players.CurrentPlayer.Dead) {
                     if (cp.OtherShape == ShapeType.Rectangle) { // Ignore feet
                         ((PlayerObject)cp.Object).Die(gameTime);
                     }

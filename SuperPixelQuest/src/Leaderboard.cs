@@ -142,7 +142,7 @@ namespace SuperPixelQuest
         public static void ShowAllLeaderboards()
         {
             if( SuperPixelQuest.GooglePlayClient.IsConnected ) {
-                ((Android.App.Activity)Game.Activity).StartActivityForResult(GamesClass.Leaderboards.GetAllLeaderboardsIntent(SuperPixelQuest.GooglePlayClient), 0);
+                Game.Activity.StartActivityForResult(GamesClass.Leaderboards.GetAllLeaderboardsIntent(SuperPixelQuest.GooglePlayClient), 0);
             }
             else {
                 SuperPixelQuest.GooglePlayClient.Connect();
@@ -151,7 +151,7 @@ namespace SuperPixelQuest
         public static void ShowLeaderboard( string leaderboardName )
         {
             if( SuperPixelQuest.GooglePlayClient.IsConnected ) {
-                ((Android.App.Activity)Game.Activity).StartActivityForResult( GamesClass.Leaderboards.GetLeaderboardIntent( SuperPixelQuest.GooglePlayClient, LeaderboardMap[leaderboardName] ), 0);
+                Game.Activity.StartActivityForResult( GamesClass.Leaderboards.GetLeaderboardIntent( SuperPixelQuest.GooglePlayClient, LeaderboardMap[leaderboardName] ), 0);
             }
             else {
                 SuperPixelQuest.GooglePlayClient.Connect();

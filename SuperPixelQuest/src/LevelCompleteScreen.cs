@@ -41,8 +41,6 @@ namespace SuperPixelQuest
         {
 			Vector2 screenSize = new Vector2(Engine.ScreenWidth, Engine.ScreenHeight);
 
-			// Unused here; the trials act is shortened to "T", any other act keeps its own name.
-			string world = ((StoryEvent)Engine.StoryEvents.CurrentAct).Name != "TRIALS" ? ((StoryEvent)Engine.StoryEvents.CurrentAct).Name : "T";
 			string title = "COMPLETE";
 			Vector2 titleSize = _titleFont.MeasureString (title);
 
@@ -53,8 +51,8 @@ namespace SuperPixelQuest
 
 			// The act name "TRIALS" selects the trials layout. The same string test appears in
 			// LoadContent and in the leaderboard action, so all three must change together.
-			if (((StoryEvent)Engine.StoryEvents.CurrentAct).Name == "TRIALS") {
-				string totalDeathsText = String.Format ("Deaths: {0}", ((Player)Engine.Players.CurrentPlayer).DeathsThisStage + ((Player)Engine.Players.CurrentPlayer).ExistingDeathsThisStage);
+			if (Engine.StoryEvents.CurrentAct.Name == "TRIALS") {
+				string totalDeathsText = String.Format ("Deaths: {0}", Engine.Players.CurrentPlayer.DeathsThisStage + Engine.Players.CurrentPlayer.ExistingDeathsThisStage);
 				Vector2 deathsPos = new Vector2 (titlePos.X, titlePos.Y + _font.LineSpacing + 5);
 
 				// Stopwatch milliseconds shown as seconds, e.g. 12345 ms reads "Time: 12.345".
@@ -65,7 +63,7 @@ namespace SuperPixelQuest
 				// example, 12.5 s with 3 deaths gives 15.5. The loop adds 1 once per death, so a
 				// death count of zero or less leaves the time unchanged.
 				float combined = ((Player)Engine.Players.CurrentPlayer).StageTimer.ElapsedMilliseconds / 1000f;
-				for (int i = 0; i < ((Player)Engine.Players.CurrentPlayer).DeathsThisStage + ((Player)Engine.Players.CurrentPlayer).ExistingDeathsThisStage; i++) {
+				for (int i = 0; i < Engine.Players.CurrentPlayer.DeathsThisStage + Engine.Players.CurrentPlayer.ExistingDeathsThisStage; i++) {
 					combined++;
 				}
 
@@ -116,14 +114,14 @@ namespace SuperPixelQuest
 				// font line spacing instead.
 				Vector2 deathsPos = new Vector2(titlePos.X, titlePos.Y + titleSize.Y + 5);
 
-                string prevDeaths = String.Format("Previous {0}", ((Player)Engine.Players.CurrentPlayer).ExistingDeathsThisStage);
+                string prevDeaths = String.Format("Previous {0}", Engine.Players.CurrentPlayer.ExistingDeathsThisStage);
 				Vector2 prevDeathsPos = new Vector2(deathsPos.X, deathsPos.Y + _font.LineSpacing - 5);
 
-                string newDeaths = String.Format("New {0}", ((Player)Engine.Players.CurrentPlayer).DeathsThisStage);
+                string newDeaths = String.Format("New {0}", Engine.Players.CurrentPlayer.DeathsThisStage);
 				Vector2 newDeathsSize = _font.MeasureString (newDeaths);
 				Vector2 newDeathsPos = new Vector2(prevDeathsPos.X, prevDeathsPos.Y + _font.LineSpacing - 5);
 
-				string totalDeaths = String.Format("Total: {0}", ((Player)Engine.Players.CurrentPlayer).DeathsThisStage + ((Player)Engine.Players.CurrentPlayer).ExistingDeathsThisStage);
+				string totalDeaths = String.Format("Total: {0}", Engine.Players.CurrentPlayer.DeathsThisStage + Engine.Players.CurrentPlayer.ExistingDeathsThisStage);
 				Vector2 totalDeathsPos = new Vector2(newDeathsPos.X, newDeathsPos.Y + _font.LineSpacing - 5);
 
 				int backDrop = 15;
@@ -200,14 +198,13 @@ namespace SuperPixelQuest
 
             Vector2 screenSize = new Vector2(Engine.ScreenWidth, Engine.ScreenHeight);
 
-            string world = ((StoryEvent)Engine.StoryEvents.CurrentAct).Name != "TRIALS" ? ((StoryEvent)Engine.StoryEvents.CurrentAct).Name : "T";
             string title = "COMPLETE";
             Vector2 titleSize = _titleFont.MeasureString(title);
 			// Title centred on both axes, used only to anchor the button layout below; Draw places
 			// it at the top instead.
 			Vector2 titlePos = (screenSize - titleSize) / 2;
 
-            string deathsText = String.Format("Deaths: {0}", ((Player)Engine.Players.CurrentPlayer).DeathsThisStage);
+            string deathsText = String.Format("Deaths: {0}", Engine.Players.CurrentPlayer.DeathsThisStage);
             Vector2 deathsSize = _font.MeasureString(deathsText);
 			Vector2 deathsPos = new Vector2(titlePos.X, titlePos.Y + deathsSize.Y + 5);
 
@@ -221,7 +218,7 @@ namespace SuperPixelQuest
 			// branch overwrites it straight away.
 			Vector2 entryPos = new Vector2(deathsPos.X + r.Width - 125, Engine.ScreenHeight - 50);
 
-            if (((StoryEvent) Engine.StoryEvents.CurrentAct).Name == "TRIALS")
+            if (Engine.StoryEvents.CurrentAct.Name == "TRIALS")
             {
 				entryPos = new Vector2(deathsPos.X + (225), Engine.ScreenHeight - 50);
 
@@ -278,7 +275,7 @@ namespace SuperPixelQuest
 					// Menu exit from a world rebuilds the stack down to that world's level grid.
 					// The act name is read inside the delegate, so it is the act current at the
 					// time of the tap.
-					Engine.Screens.Load(null, typeof(TextLoadingScreen), new BackgroundScreen("MainMenu"), new RainEffectScreen(new Color(255,231,145)), new MainMenuScreen(), new WorldSelectScreen(), new LevelSelectScreen(((StoryEvent)Engine.StoryEvents.CurrentAct).Name));
+					Engine.Screens.Load(null, typeof(TextLoadingScreen), new BackgroundScreen("MainMenu"), new RainEffectScreen(new Color(255,231,145)), new MainMenuScreen(), new WorldSelectScreen(), new LevelSelectScreen(Engine.StoryEvents.CurrentAct.Name));
 				}, Engine.Sounds.Get("Select"), ref entryPos);
 
 				_entries.Add(menu);
@@ -292,15 +289,15 @@ namespace SuperPixelQuest
 
 				// Tweet text uses previous plus new deaths, worded for more than one, exactly one,
 				// or zero deaths.
-				int deaths = ((Player)Engine.Players.CurrentPlayer).DeathsThisStage + ((Player)Engine.Players.CurrentPlayer).ExistingDeathsThisStage;
+				int deaths = Engine.Players.CurrentPlayer.DeathsThisStage + Engine.Players.CurrentPlayer.ExistingDeathsThisStage;
 				string buildString = string.Empty;
 
 				if (deaths > 1) {
-					buildString = String.Format ("I beat {0}{1} and only died {2} times! http://bit.ly/1lKgKnc", ((StoryEvent)Engine.StoryEvents.CurrentAct).Name, Engine.StoryEvents.CurrentEvent.Name, deaths);
+					buildString = String.Format ("I beat {0}{1} and only died {2} times! http://bit.ly/1lKgKnc", Engine.StoryEvents.CurrentAct.Name, Engine.StoryEvents.CurrentEvent.Name, deaths);
 				} else if (deaths == 1) {
-					buildString = String.Format ("I beat {0}{1} and only died 1 time! http://bit.ly/1lKgKnc", ((StoryEvent)Engine.StoryEvents.CurrentAct).Name, Engine.StoryEvents.CurrentEvent.Name);
+					buildString = String.Format ("I beat {0}{1} and only died 1 time! http://bit.ly/1lKgKnc", Engine.StoryEvents.CurrentAct.Name, Engine.StoryEvents.CurrentEvent.Name);
 				} else {
-					buildString = String.Format ("I beat {0}{1} without dying! http://bit.ly/1lKgKnc", ((StoryEvent)Engine.StoryEvents.CurrentAct).Name, Engine.StoryEvents.CurrentEvent.Name);
+					buildString = String.Format ("I beat {0}{1} without dying! http://bit.ly/1lKgKnc", Engine.StoryEvents.CurrentAct.Name, Engine.StoryEvents.CurrentEvent.Name);
 				}
 
 				// The text is URI-encoded so spaces and "!" survive in the query string. The VIEW
@@ -315,13 +312,13 @@ namespace SuperPixelQuest
             entryPos = new Vector2(10, Engine.ScreenHeight - _font.LineSpacing - 35);
 			MainMenuEntry leaderboardEntry = new MainMenuEntry(_leaderboardLogo, delegate()
             {
-				if (((StoryEvent) Engine.StoryEvents.CurrentAct).Name == "TRIALS") {
+				if (Engine.StoryEvents.CurrentAct.Name == "TRIALS") {
 					// Leaderboard IDs are built from names: "trial_<event>_combined" for trials,
 					// or "world_<act in lower case>_deaths". They must match the IDs registered
 					// with Play Games.
 					Leaderboard.ShowLeaderboard ("trial_" + Engine.StoryEvents.CurrentEvent.Name + "_combined");
 				} else {
-					Leaderboard.ShowLeaderboard ("world_" + ((StoryEvent) Engine.StoryEvents.CurrentAct).Name.ToLower() + "_deaths");
+					Leaderboard.ShowLeaderboard ("world_" + Engine.StoryEvents.CurrentAct.Name.ToLower() + "_deaths");
 				}
 			}, Engine.Sounds.Get("Select"), ref entryPos);
 

@@ -55,7 +55,7 @@ namespace SuperPixelQuest
                 Color color = _color;
 
                 // Apply alpha to the colour.
-                color = new Color((int)color.R, (int)color.G, (int)color.B, (int)alpha);
+                color = new Color(color.R, color.G, color.B, alpha);
 
                 if (_text != null)
                 {

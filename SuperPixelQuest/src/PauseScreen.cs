@@ -48,9 +48,6 @@ namespace SuperPixelQuest
             {
                 return;
             }
-            string currentAct = Engine.StoryEvents.CurrentAct.Name;
-            // This value is never used in the drawing below.
-            currentAct = currentAct != "TRIALS" ? currentAct : "T";
 
             string name = Engine.ResourcesManager.GetString( "Menu_Paused" );
 

@@ -97,7 +97,7 @@ namespace SuperPixelQuest
 			_lastRightWallTouch = TimeSpan.Zero;
 			_lastLeftWallTouch = TimeSpan.Zero;
 
-			Engine.Physics.CreatePlayer( this, new Rectangle( (int)Position.X, (int)Position.Y, 16, 16 ), 0.5f, 0.5f, 0f, 0f, 0f, true, false, true ); ;
+			Engine.Physics.CreatePlayer( this, new Rectangle( (int)Position.X, (int)Position.Y, 16, 16 ), 0.5f, 0.5f, 0f, 0f, 0f, true, false, true );
 			_texture = new MultiAnimatedTexture( "pxl_animated@4x", 96, 96, 0.008333334f, true, 13 );
 			_texture.LoadContent( Engine.Content );
 
@@ -108,14 +108,14 @@ namespace SuperPixelQuest
 
 		public override void Draw( GameTime gameTime )
 		{
-			SpriteEffects effect = 0;
+			SpriteEffects effect = SpriteEffects.None;
 			if( Direction == Direction.Left )
 				effect = SpriteEffects.FlipHorizontally;
 
             // The 24x24 sprite is drawn 4 px up and left of the 16x16 body, so it overhangs the
             // body by 4 px on each side.
             Engine.SpriteBatch.Draw( _texture.BaseTexture, new Rectangle( (int)(Position.X - 4), (int)(Position.Y - 4), 24, 24 ),
-                new Rectangle?( _texture.Source ), Color.White, 0f, Vector2.Zero, effect, 0f );
+                _texture.Source, Color.White, 0f, Vector2.Zero, effect, 0f );
 		}
 
 		protected override bool OnPreContact(GameTime gameTime, ContactPoint cp)

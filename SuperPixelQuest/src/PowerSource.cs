@@ -36,7 +36,7 @@ namespace SuperPixelQuest
 			if( Engine.Cameras.ActiveCamera.IsObjectInView( this ) )
 			{
 				Engine.SpriteBatch.Draw( Texture.BaseTexture, new Rectangle( (int)Position.X, (int)Position.Y, _objectData.Rectangle.Width, _objectData.Rectangle.Height ),
-					new Rectangle?( Texture.Source ), Color.White );
+					Texture.Source, Color.White );
 			}
 		}
 

@@ -107,7 +107,7 @@ namespace SuperPixelQuest
 			// single left edge rather than each being centred.
 			Vector2 textSize = _font.MeasureString("Later");
 			float textWidth = textSize.X;
-			Vector2 pos = new Vector2(Engine.ScreenWidth / 2.0f - textWidth / 2.0f, (float)Engine.ScreenHeight / 2.0f);
+			Vector2 pos = new Vector2(Engine.ScreenWidth / 2.0f - textWidth / 2.0f, Engine.ScreenHeight / 2.0f);
 			
 			// pos is passed by ref to each entry in turn, so the order of the Add calls sets the
 			// order of the entries on screen.
@@ -158,7 +158,7 @@ namespace SuperPixelQuest
 				
 				Engine.Screens.Load(null, typeof (TextLoadingScreen), new BackgroundScreen("MainMenu"),
 			                    new RainEffectScreen(new Color(255, 231, 145)), new MainMenuScreen(), 
-				                    new WorldSelectScreen(), new LevelSelectScreen(((StoryEvent)Engine.StoryEvents.CurrentAct).Name) );
+				                    new WorldSelectScreen(), new LevelSelectScreen(Engine.StoryEvents.CurrentAct.Name) );
 				
 				// "Quit" sound.
 				if(!Settings.AreEffectsMuted)

@@ -494,8 +494,7 @@ namespace SuperPixelQuest
         {
             // Matches by "world:" prefix, so world "R" does not pick up a level from a world named
             // "RX". A world with no entries sums to 0.
-            int count = LevelDeaths.Where(l => l.Key.StartsWith(worldName + ":")).Sum(l => l.Value);
-            return count;
+            return LevelDeaths.Where(l => l.Key.StartsWith(worldName + ":")).Sum(l => l.Value);
         }
 
         /// <summary>
@@ -561,7 +560,7 @@ namespace SuperPixelQuest
                 //Talvivik Event
                 Dictionary<string, string> messageDictionary = new Dictionary<string, string>();
                 messageDictionary.Add("Name", Engine.StoryEvents.CurrentEvent.Name.ToString());
-                messageDictionary.Add("Deaths", ((Player)Engine.Players.CurrentPlayer).DeathsThisStage.ToString());
+                messageDictionary.Add("Deaths", Engine.Players.CurrentPlayer.DeathsThisStage.ToString());
                 // The lookup key is built from the current act and event names, not from
                 // levelName.
                 messageDictionary.Add("Completed", TrialsCompleted[string.Format("{0}:{1}", Engine.StoryEvents.CurrentAct.Name, Engine.StoryEvents.CurrentEvent.Name)].ToString());
@@ -573,7 +572,7 @@ namespace SuperPixelQuest
                 //Talvivik Event
                 Dictionary<string, string> messageDictionary = new Dictionary<string, string>();
                 messageDictionary.Add("Name", string.Format("{0}:{1}", Engine.StoryEvents.CurrentAct.Name, Engine.StoryEvents.CurrentEvent.Name));
-                messageDictionary.Add("Deaths", ((Player)Engine.Players.CurrentPlayer).DeathsThisStage.ToString());
+                messageDictionary.Add("Deaths", Engine.Players.CurrentPlayer.DeathsThisStage.ToString());
                 TalvivikAgent.LogEvent("Level_Completed", messageDictionary);
             }
             Leaderboard.UploadLevelsCompletedScore(CompletedLevels);

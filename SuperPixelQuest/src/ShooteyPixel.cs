@@ -136,7 +136,7 @@ namespace SuperPixelQuest
 
 
 			// A negative discriminant gives NaN here, which the checks below reject.
-			var offset = (float)Math.Sqrt((double)(b*b-4*a*c))/(2*a);
+			var offset = (float)Math.Sqrt(b*b-4*a*c)/(2*a);
 
 			var t1 = center - offset;
 			var t2 = center + offset;

@@ -174,7 +174,7 @@ namespace SuperPixelQuest
 				
 				Engine.Screens.Load(null, typeof (TextLoadingScreen), new BackgroundScreen("MainMenu"),
 			                    new RainEffectScreen(new Color(255, 231, 145)), new MainMenuScreen(), 
-				                    new WorldSelectScreen(), new LevelSelectScreen(((StoryEvent)Engine.StoryEvents.CurrentAct).Name) );
+				                    new WorldSelectScreen(), new LevelSelectScreen(Engine.StoryEvents.CurrentAct.Name) );
 			}, Engine.Sounds.Get("Select"), ref pos);
 			_entries.Add(worldEntry);
 		}

@@ -44,7 +44,7 @@ namespace SuperPixelQuest
 			// on each side, and is centred on the screen.
 			float textWidth = textSize.X * 2;
 			float textHeight = textSize.Y * 2;
-			Vector2 boxPos = new Vector2(Engine.ScreenWidth / 2.0f - textWidth / 2.0f, (float)Engine.ScreenHeight / 2.0f - textHeight / 2.0f);
+			Vector2 boxPos = new Vector2(Engine.ScreenWidth / 2.0f - textWidth / 2.0f, Engine.ScreenHeight / 2.0f - textHeight / 2.0f);
 			
 			Rectangle largeRectangle = new Rectangle((int)boxPos.X - (x), (int)boxPos.Y - (y), (int)textWidth + (x*2), (int)textHeight + (y*2));
 			
@@ -141,7 +141,7 @@ namespace SuperPixelQuest
 			float textHeight = textSize.Y * 2;
 			// This must match the calculation in Draw so that the entries start at the panel's
 			// top-left corner.
-			Vector2 boxPos = new Vector2(Engine.ScreenWidth / 2.0f - textWidth / 2.0f, (float)Engine.ScreenHeight / 2.0f - textHeight / 2.0f);
+			Vector2 boxPos = new Vector2(Engine.ScreenWidth / 2.0f - textWidth / 2.0f, Engine.ScreenHeight / 2.0f - textHeight / 2.0f);
 
 			// The ref position is shared, so Easy is placed above Hard.
 			MainMenuEntry easyEntry = new MainMenuEntry(Engine.ResourcesManager.GetString("Menu_Options_Difficulty_Easy"), _font, delegate {

@@ -106,14 +106,14 @@ namespace SuperPixelQuest
 
             // At 50 completed levels no further deaths, completions or world counters are
             // recorded for levels other than trials, though the world-end checks below still run.
-            if (checkLevel && (Settings.CompletedLevels < 50 || levelNameKey.StartsWith("T")))
+            if (checkLevel && (Settings.CompletedLevels < Settings.MaxLevels || levelNameKey.StartsWith("T")))
             {
                 Settings.SetLevelDeathCount(levelNameKey, points);
 
                 Settings.TotalDeaths += points;
 
                 // The inner cap repeats the outer one, so CompletedLevels never goes past 50.
-                if (!levelNameKey.StartsWith("T") && Settings.CompletedLevels < 50)
+                if (!levelNameKey.StartsWith("T") && Settings.CompletedLevels < Settings.MaxLevels)
                 {
                     //we're not doing this mulitple times for trials
                     Settings.CompletedLevels++;

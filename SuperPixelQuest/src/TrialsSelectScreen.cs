@@ -73,7 +73,7 @@ namespace SuperPixelQuest
 
                 // Starts a 350 pixel wide block centred horizontally; each entry moves the shared
                 // position on through the ref argument.
-                var currentPositionStart = new Vector2((float)((Engine.ScreenWidth - 350) / 2), 15);
+                var currentPositionStart = new Vector2((Engine.ScreenWidth - 350) / 2, 15);
 
                 Color initialColor = Color.Black;
                 Color textColor = Color.White;
@@ -103,7 +103,7 @@ namespace SuperPixelQuest
 
                 var backMeasure = _font.MeasureString(Engine.ResourcesManager.GetString("Menu_Back"));
                 // Puts the Back button in the bottom-right corner, 5 pixels from the right edge.
-                var backPos = new Vector2(Engine.ScreenWidth - (backMeasure.X + 5), Engine.ScreenHeight - (int)(_font.LineSpacing - 10));
+                var backPos = new Vector2(Engine.ScreenWidth - (backMeasure.X + 5), Engine.ScreenHeight - (_font.LineSpacing - 10));
 
                 _entries.Add(new MainMenuEntry(Engine.ResourcesManager.GetString("Menu_Back"), _font, new System.Action(() => { Engine.Screens.RemoveScreen(this); }), Engine.Sounds.Get("Select"), ref backPos));
             });

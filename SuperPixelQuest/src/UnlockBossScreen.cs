@@ -57,7 +57,6 @@ namespace SuperPixelQuest
             // Centred on screen; the second line below is shifted down one LineSpacing so the pair
             // reads as two lines.
             Vector2 firstStringPos = (dim - firstStringDim) / 2;
-            firstStringPos = new Vector2(firstStringPos.X, firstStringPos.Y);
 
             displayString = "enough yet.";
             Vector2 secondStringDim = _font.MeasureString(displayString);
@@ -92,12 +91,11 @@ namespace SuperPixelQuest
                 // nothing from the stage stays behind.
                 foreach (GameScreen screen in Engine.Screens.GetScreens())
                     Engine.Screens.RemoveScreen(screen);
-                // Screens are listed bottom to top, ending on the level list of the current act;
-                // CurrentAct must be a StoryEvent or the cast throws.
+                // Screens are listed bottom to top, ending on the level list of the current act.
                 Engine.Screens.Load(null, typeof (TextLoadingScreen), new BackgroundScreen("MainMenu"),
                                             new RainEffectScreen(new Color(255, 231, 145)), new MainMenuScreen(),
                                             new WorldSelectScreen(),
-                                            new LevelSelectScreen(((StoryEvent) Engine.StoryEvents.CurrentAct).Name));
+                                            new LevelSelectScreen(Engine.StoryEvents.CurrentAct.Name));
                 if (!Settings.AreEffectsMuted)
                     Engine.Sounds.Get("Select").Play();
 
@@ -111,7 +109,7 @@ namespace SuperPixelQuest
                 Engine.Screens.Load(null, typeof (TextLoadingScreen), new BackgroundScreen("MainMenu"),
                                             new RainEffectScreen(new Color(255, 231, 145)), new MainMenuScreen(),
                                             new WorldSelectScreen(),
-                                            new LevelSelectScreen(((StoryEvent) Engine.StoryEvents.CurrentAct).Name));
+                                            new LevelSelectScreen(Engine.StoryEvents.CurrentAct.Name));
                 if (!Settings.AreEffectsMuted)
                     Engine.Sounds.Get("Select").Play();
 

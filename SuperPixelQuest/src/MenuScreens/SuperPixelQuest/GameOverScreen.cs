@@ -52,11 +52,10 @@ namespace SuperPixelQuest.MenuScreens.SuperPixelQuest
 			Vector2 size2 = _font.MeasureString (text2);
 			var vec2 = new Vector2 (Engine.ScreenWidth / 2 - size2.X / 2, _title.LineSpacing + _font.LineSpacing);
 
-			Vector2 size4 = _title.MeasureString (title);
 			// The panel is as wide as the title plus 25 pixels each side and as tall as the
 			// screen; padTopBot stays 0, so height adds nothing.
 			int padLeftRight = 25, padTopBot = 0;
-			float width = size4.X, height = Engine.ScreenHeight;
+			float width = size.X, height = Engine.ScreenHeight;
 			Vector2 pos = new Vector2 (Engine.ScreenWidth / 2 - width / 2,
 				            Engine.ScreenHeight / 2 - height / 2);
 			Rectangle boxRect = new Rectangle ((int)(pos.X - padLeftRight), (int)pos.Y,
