@@ -30,7 +30,7 @@ namespace SuperPixelQuest
         private SpriteFont _font;
         private SpriteFont _titleFont;
         private SpriteFont _scoreFont;
-        private Texture2D _acheivementIcon;
+        private Texture2D _achievementIcon;
         private Texture2D _leaderboardIcon;
         private Texture2D _facebookIcon;
 
@@ -64,7 +64,7 @@ namespace SuperPixelQuest
             Engine.Sounds.Add( new SimpleMusic( "Title", true ), "TitleMusic" );
             Engine.Sounds.Add( new SimpleSoundEffect( "select" ), "Select" );
             _blank = Engine.Content.Load<Texture2D>( "Graphics/blank" );
-            _acheivementIcon = Engine.Content.Load<Texture2D>( "Graphics/achievementIcon" );
+            _achievementIcon = Engine.Content.Load<Texture2D>( "Graphics/achievementIcon" );
             _leaderboardIcon = Engine.Content.Load<Texture2D>( "Graphics/leaderboard" );
             _facebookIcon = Engine.Content.Load<Texture2D>( "Graphics/facebook" );
 
@@ -138,11 +138,11 @@ namespace SuperPixelQuest
             _entries.Add( leaderBoard );
 
             posMove = new Vector2( 10, Engine.ScreenHeight - 120 );
-            MainMenuEntry acheivements = new MainMenuEntry( _acheivementIcon, () =>
+            MainMenuEntry achievements = new MainMenuEntry( _achievementIcon, () =>
                 {
                     Achievements.ShowAchievements();
                 }, Engine.Sounds.Get( "Select" ), ref posMove );
-            _entries.Add( acheivements );
+            _entries.Add( achievements );
 
             posMove = new Vector2( 10, Engine.ScreenHeight - _font.LineSpacing - 140 );
             MainMenuEntry facebook = new MainMenuEntry( _facebookIcon, () =>

@@ -44,7 +44,7 @@ namespace SuperPixelQuest
         /// <summary>
         /// The achievement banner stays on screen for this long after the frame it first appears.
         /// </summary>
-        private System.TimeSpan _acheivementTime = System.TimeSpan.FromSeconds(1);
+        private System.TimeSpan _achievementTime = System.TimeSpan.FromSeconds(1);
 
         #region Constructors
         public SuperPixelQuest()
@@ -305,7 +305,7 @@ namespace SuperPixelQuest
                 }
             }
 
-            if (AchievementUnlocked && (gameTime.TotalGameTime - _achievementTimeStart) <= _acheivementTime)
+            if (AchievementUnlocked && (gameTime.TotalGameTime - _achievementTimeStart) <= _achievementTime)
             {
                 Engine.SpriteBatch.Begin();
                 Engine.SpriteBatch.Draw(_achievement, new Vector2(10,10), Color.White);
